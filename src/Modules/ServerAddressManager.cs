@@ -57,7 +57,7 @@ namespace Garbenix.Modules
   /// </summary>
   public static class ServerAddressUtil
   {
-    private const string phpUrl = "http://203.0.113.10/serverinfo/server-address-checker.php";
+    private static string phpUrl => Properties.Settings.Default.ServerListURL;
     private const string jsonFileName = "server_address_setting.json";
     private static JsonSerializerSettings jsonSerializerSetting;
 

@@ -317,6 +317,12 @@ namespace Garbenix
             AppDbPatch upd = new AppDbPatch();
             if (upd.CheckDBpatch(GVar.Db) == false)
                 return false;
+            AuthorityPatch authUpd = new AuthorityPatch(GVar.Db);
+            if (authUpd.CheckPatch() == false)
+                return false;
+            BankAccountLinkPatch bankUpd = new BankAccountLinkPatch(GVar.Db);
+            if (bankUpd.CheckPatch() == false)
+                return false;
 
             return true;
         }

@@ -37,7 +37,7 @@ namespace Garbenix
         private bool m_isLoginSucc = false;
         private bool m_isMoveBack = false;		// 로긴창이 back버튼을 통해 닫히는 조건인지(로긴창이 마지막 창)
 
-        private String m_imageRoot = "/Images/";
+        private String m_imageRoot = String.Empty;
         #endregion
 
         private bool m_RegLoginYn;      // 사용자 등록 로그인 여부

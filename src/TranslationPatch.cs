@@ -203,10 +203,14 @@ namespace Garbenix
                 // 어떤 경우든 업데이트는 당연이 함 Of course an update will anyway
                 for (int i = 0; i < bUpdates.Length; i++)
                 {
-                    // Any other starting version leaves every flag false here, so totalSum stays 0
-                    // below.
+                    // Any other starting version is marked table by table by the culture's
+                    // CheckUpdateTables method below.
                     bUpdates[i] = true;
                 }
+            }
+            else if (m_cultureName == "en-US")
+            {
+                CheckUpdateTables_en_US(_curVer, bUpdates);
             }
 
             // 각 테이블 당 업데이트 개소 
@@ -231,6 +235,13 @@ namespace Garbenix
             // totalSum is the progress maximum and must equal the number of Increase() calls made
             // while this dialog is open.
             m_progWin.Show(m_owner, Properties.Resources.Str06774, totalSum);
+            // 표시된 테이블만 작성 Create the marked tables
+            if (bUpdates[0]) Create_translation_0_code_dictionary();
+            if (bUpdates[1]) Create_translation_1_authority_category();
+            if (bUpdates[2]) Create_translation_2_authority_item();
+            if (bUpdates[3]) Create_translation_3_account_category();
+            if (bUpdates[4]) Create_translation_4_accounts();
+            if (bUpdates[5]) Create_translation_5_receipt_base();
             // 프로그래스 윈도우 닫기
             m_progWin.Close();
 

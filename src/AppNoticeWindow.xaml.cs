@@ -47,13 +47,13 @@ namespace Garbenix
 
         private void btnView1_Click(object sender, RoutedEventArgs e)
         {
-            // Process.Start with a URL opens it in the default browser on .NET Framework.
-            System.Diagnostics.Process.Start(@"https://vendor.example/html/millennium/cs_price_cal.php");
+            // A URL opens in the default browser only through the shell (UseShellExecute, false by default on .NET).
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(@"https://vendor.example/html/millennium/cs_price_cal.php") { UseShellExecute = true });
         }
 
         private void btnView2_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start(@"https://vendor.example/html/millennium/cs_cms_info.php");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(@"https://vendor.example/html/millennium/cs_cms_info.php") { UseShellExecute = true });
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)

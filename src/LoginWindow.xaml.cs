@@ -614,7 +614,7 @@ namespace Garbenix
 
         private void btnResearch_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://www.vendor.example/html/customer_satisfaction.php");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://www.vendor.example/html/customer_satisfaction.php") { UseShellExecute = true });
         }
 
         private void btnExit_Click(object sender, RoutedEventArgs e)

@@ -301,7 +301,7 @@ namespace Garbenix
         private void mnuRequest_Click(object sender, RoutedEventArgs e)
         {
             if (MsgBox.ShowYesNo(this, Garbenix.Properties.Resources.Str06626, Garbenix.Properties.Resources.Str06550, true) == MessageBoxResult.No) return;
-            System.Diagnostics.Process.Start("https://support.example/html/millennium/cs3_request.php?id=" + GVar.Db.DbUser);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/html/millennium/cs3_request.php?id=" + GVar.Db.DbUser) { UseShellExecute = true });
         }
         #endregion
         #endregion

@@ -428,7 +428,7 @@ namespace Garbenix
                     sSQL += " a.pakingbox_code, a.qty,";
                     // Splits quantity into whole packs and leftover pieces. For example, qty 25
                     // with packqty 12 gives 2 and 1.
-                    sSQL += " a.qty DIV p.packqty as box_qty, MOD(a.qty, p.packqty) as piece_qty,";
+                    sSQL += " a.qty DIV p.packqty as box_qty, MOD(a.qty, p.packqty) as pce_qty,";
                     sSQL += " p.code AS pcode, p.code1 AS pcode1, p.code2 AS pcode2, p.pce_bcode1, p.unit,";
                     // A line with no matching box row gets the fixed box name shown here.
                     sSQL += " p.name AS pname, IFNULL(c.box_name, '경동택배') AS box_name";
@@ -488,7 +488,7 @@ namespace Garbenix
                     sSQL += " , h.data_cancel_time, h.data_ex_up, h.data_ex_up_time";
                     sSQL += " FROM sale_m AS m";
                     sSQL += " INNER JOIN customers AS c ON m.ccode = c.code";
-                    sSQL += " INNER JOIN hmh_box_space_sale_m AS h ON m.midx = h.midx_sale";
+                    sSQL += " INNER JOIN zalletra_box_space_sale_m AS h ON m.midx = h.midx_sale";
                     sSQL += " LEFT JOIN sale_packing_file AS f ON h.invoiceno_det_moto = f.invc_no";
                     sSQL += " WHERE";
                     sSQL += " h.invoiceno_det_moto <> ''";
@@ -517,7 +517,7 @@ namespace Garbenix
                     }
 
                     sSQL += " ) AS a";
-                    sSQL += " INNER JOIN hmh_box_space_sale_d AS b ON a.midx = b.midx";
+                    sSQL += " INNER JOIN zalletra_box_space_sale_d AS b ON a.midx = b.midx";
                     sSQL += " GROUP BY";
                     sSQL += " a.dealdate, a.midx, a.comp_name, a.comp_alias, a.ccode, a.ccode2, a.ccode1, a.ocode, a.invoiceno_det_moto, a.inspection_type,";
                     sSQL += " a.c_consignee_name, a.c_telno, a.c_hpno, a.c_consignee_address, a.c_zipcode, a.c_addr_m, a.c_addr_d, a.d_consignee_name,";
@@ -530,7 +530,7 @@ namespace Garbenix
 
                     sSQL += " ) AS a";
                     sSQL += " INNER JOIN product_m AS p ON a.pcode = p.code";
-                    sSQL += " LEFT JOIN hmh_pakingboxlist AS c ON a.pakingbox_code = c.code";
+                    sSQL += " LEFT JOIN zalletra_pakingboxlist AS c ON a.pakingbox_code = c.code";
                     sSQL += " INNER JOIN ( SELECT";
                     // Totals per invoice across all its box rows, each including its box base
                     // weight. They feed the bracketed weight and volume in the display key.
@@ -539,8 +539,8 @@ namespace Garbenix
                     sSQL += " SELECT h.invoiceno_det_moto, IFNULL(p.base_weight, 0) +h.sum_weight AS sum_weight, h.sum_volume";
                     sSQL += " FROM sale_m AS m";
                     sSQL += " INNER JOIN customers AS c ON m.ccode = c.code";
-                    sSQL += " INNER JOIN hmh_box_space_sale_m AS h ON m.midx = h.midx_sale";
-                    sSQL += " LEFT JOIN hmh_pakingboxlist AS p ON h.pakingbox_code = p.code";
+                    sSQL += " INNER JOIN zalletra_box_space_sale_m AS h ON m.midx = h.midx_sale";
+                    sSQL += " LEFT JOIN zalletra_pakingboxlist AS p ON h.pakingbox_code = p.code";
                     sSQL += " WHERE";
                     sSQL += " h.invoiceno_det_moto <> ''";
                     sSQL += string.Format(" AND m.dealdate BETWEEN '{0:yyyy-MM-dd}' AND '{1:yyyy-MM-dd}'", dtpDate.Text1, dtpDate.Text2);
@@ -1273,7 +1273,7 @@ namespace Garbenix
             {
                 if(m_iBasePackingData == 0)
                 {
-                    sSQL = "UPDATE hmh_box_space_sale_m AS a SET";
+                    sSQL = "UPDATE zalletra_box_space_sale_m AS a SET";
                     sSQL += " a.inspection_type = 0";
                     sSQL += " WHERE";
                     sSQL += " a.invoiceno_det_moto = '" + EscapeSql(_nRow["invoiceno_det_moto"].ToString()) + "'";

@@ -1589,7 +1589,7 @@ namespace Garbenix
             lsSql += " INNER JOIN brameza_sale_invoiceno_d AS d ON(m.midx = d.midx)";
             lsSql += " INNER JOIN customers AS c ON(m.ccode = c.code)";
             lsSql += " INNER JOIN product_m AS p ON(d.pcode = p.code)";
-            lsSql += " LEFT JOIN sale_packing_file AS f ON(m.invoiceno_det_moto = f.invc_no = '" + lsInvoice + "')";
+            lsSql += " LEFT JOIN sale_packing_file AS f ON(m.invoiceno_det_moto = f.invc_no AND f.invc_no = '" + lsInvoice + "')";
             lsSql += " WHERE";
             lsSql += " m.invoiceno_det_moto = '" + lsInvoice + "'";
             lsSql += " AND d.pcode <> 1";
@@ -1632,7 +1632,7 @@ namespace Garbenix
                 lsSql += " INNER JOIN product_m AS p ON(d.pcode = p.code)";
                 lsSql += " INNER JOIN product_set AS ps ON (p.code = ps.parent_pcode)";
                 lsSql += " INNER JOIN product_m AS psp ON (ps.child_pcode = psp.code)";
-                lsSql += " LEFT JOIN sale_packing_file AS f ON(m.invoiceno_det_moto = f.invc_no = '" + lsInvoice + "')";
+                lsSql += " LEFT JOIN sale_packing_file AS f ON(m.invoiceno_det_moto = f.invc_no AND f.invc_no = '" + lsInvoice + "')";
                 lsSql += " WHERE";
                 lsSql += " m.invoiceno_det_moto = '" + lsInvoice + "'";
                 lsSql += " AND d.pcode <> 1";
@@ -1717,7 +1717,7 @@ namespace Garbenix
                 lsSql += " , d.sup_amt, d.vat, d.dc, d.tot_amt";
                 lsSql += " , CASE WHEN d.inspection_type = 0 THEN 0 ELSE ROUND(d.qty * ps.child_qty) END AS qtycheck";
                 lsSql += " , CASE WHEN d.inspection_type = 0 THEN 0 ELSE 1 END AS colorcheck";
-                lsSql += " , m.ocode, p.code AS pcode";
+                lsSql += " , m.ocode, psp.code AS pcode";
                 lsSql += " , psp.code1 AS pcode1, psp.code2 AS pcode2";
                 lsSql += " , psp.pce_bcode1";
                 lsSql += " , d.data_created, d.data_creator";
@@ -1843,6 +1843,8 @@ namespace Garbenix
             m_OutPutFileName = string.Empty;
             m_bVideoProgressYn = false;
             m_bCheckProgressYn = false;
+            m_bFilmStopYn = false;
+            imgFilm.Source = new BitmapImage(new System.Uri("/Images/패킹_촬영종료_32.png", System.UriKind.Relative));
 
             ((MjTextBox)this.txtSearchInvoice).Text = "";
             ((MjTextBox)this.txtSearchProd).Text = "";
@@ -2663,7 +2665,7 @@ namespace Garbenix
                     System.Windows.MessageBox.Show("녹화된 영상을 해당 PC에서 찾을수 없습니다.", "확인");
                 }
                 else
-                    System.Diagnostics.Process.Start(lsFullFile);//녹화된 영상 파일 열기
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(lsFullFile) { UseShellExecute = true });//녹화된 영상 파일 열기
             }
         }
         #endregion
@@ -2676,6 +2678,7 @@ namespace Garbenix
 
             if (frm.ShowDialog() != true) return;
 
+            VideoSourceStop();
             InitFormConfig();
         }
         #endregion
@@ -2792,8 +2795,8 @@ namespace Garbenix
 
         private void ProcEnd()
         {
-            // 촬영 진행중인 상태라면
-            if (m_bVideoProgressYn == true)
+            // 촬영 진행중인 상태라면 (카메라가 없으면 검수 진행 상태)
+            if ((m_bVideoYn ? m_bVideoProgressYn : m_bCheckProgressYn) == true)
             {
                 // Sale 수량 업데이트 후 조회 끊기
                 ProcUpdateSale();

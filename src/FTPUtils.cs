@@ -43,6 +43,8 @@ namespace Garbenix
             {
                 // The config value defaults to "1", so EUC-KR is used unless the setting says
                 // otherwise. int.Parse throws in the constructor if the value isn't numeric.
+                // On .NET euc-kr exists only once the code-page provider is registered.
+                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
                 ftpEncoding = System.Text.Encoding.GetEncoding("euc-kr");
             }
             else
@@ -172,9 +174,8 @@ namespace Garbenix
                 }
             }
 
-            // Splits on Environment.NewLine ("\r\n" on Windows), so a listing with bare "\n"
-            // endings becomes one line.
-            string[] tmp = cresult.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            // Splits on "\r\n" (the FTP line end) or a bare "\n", whatever the local NewLine is.
+            string[] tmp = cresult.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             string strUTF = string.Empty;
             foreach (string str in tmp)
             {
@@ -341,7 +342,7 @@ namespace Garbenix
 
             // Overwrites an existing remote file. FtpVerify.Retry retries the transfer when
             // verification fails.
-            bool ret = ftp.UploadFile(localFilepath, remotePath, FtpExists.Overwrite, false, FtpVerify.Retry);
+            bool ret = ftp.UploadFile(localFilepath, remotePath, FtpRemoteExists.Overwrite, false, FtpVerify.Retry) == FtpStatus.Success;
 
             ftp.Disconnect();
 

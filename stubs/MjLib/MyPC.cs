@@ -136,14 +136,19 @@ namespace MjLib
             return list.Count > 0 ? list[0].ToString() : string.Empty;
         }
 
-        private static bool IsPrivateOrLinkLocal(IPAddress _ip)
+        private static bool IsNotPublic(IPAddress _ip)
         {
             byte[] b = _ip.GetAddressBytes();
             return b[0] == 10
                 || (b[0] == 172 && b[1] >= 16 && b[1] <= 31)
                 || (b[0] == 192 && b[1] == 168)
                 || (b[0] == 169 && b[1] == 254)
-                || (b[0] == 100 && b[1] >= 64 && b[1] <= 127);
+                || (b[0] == 100 && b[1] >= 64 && b[1] <= 127)
+                // 문서용/시험용 대역 (인터넷에서 쓰이지 않음)
+                || (b[0] == 192 && b[1] == 0 && b[2] == 2)
+                || (b[0] == 198 && b[1] == 51 && b[2] == 100)
+                || (b[0] == 203 && b[1] == 0 && b[2] == 113)
+                || (b[0] == 198 && (b[1] == 18 || b[1] == 19));
         }
 
         /// <summary>
@@ -153,7 +158,7 @@ namespace MjLib
         {
             foreach (IPAddress ip in LocalIPv4())
             {
-                if (!IsPrivateOrLinkLocal(ip)) return ip.ToString();
+                if (!IsNotPublic(ip)) return ip.ToString();
             }
             return string.Empty;
         }

@@ -56,6 +56,7 @@ namespace MjLib.DB
         private string m_connString = string.Empty;
         private int m_connectionID;
         private DateTime m_lastUsed = DateTime.Now;
+        private DbDataReader m_openReader;
 
         private Timer m_pingTimer;
         private SynchronizationContext m_pingContext;
@@ -210,6 +211,8 @@ namespace MjLib.DB
             lock (m_lock)
             {
                 if (m_conn == null || m_conn.State != ConnectionState.Open) return false;
+                // 호출한 쪽이 아직 읽고 있는 리더가 있으면 연결은 살아 있고, 다른 문장을 보낼 수 없다.
+                if (m_openReader != null && !m_openReader.IsClosed) return true;
                 try
                 {
                     using (DbCommand cmd = m_conn.CreateCommand())
@@ -547,6 +550,10 @@ namespace MjLib.DB
                 return false;
             }
             _reader = (DbDataReader)result;
+            lock (m_lock)
+            {
+                m_openReader = _reader;
+            }
             return true;
         }
 

@@ -1,4 +1,3 @@
-using MjLib.Db;
 using MjWpfControls;
 using System.Windows;
 

@@ -1,5 +1,4 @@
 using MjLib.DB;
-using MjLib.System;
 using System.Windows;
 
 namespace Garbenix

@@ -2,7 +2,6 @@ using System.Windows;
 using MjWpfForms;
 using MjWpfControls;
 using MjLib;
-using MjData;
 
 namespace Garbenix
 {

@@ -1,7 +1,5 @@
-using DevExpress.Data;
 using MjWpfControls;
 using MjLib;
-using MjMySql;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -36,7 +36,7 @@ namespace Garbenix
         {
             foreach (AddonItem item in m_addonItemsAll)
             {
-                if (GVar.ConfigDB.GetValue(item.KeyName) == item.RegNum)
+                if (GVar.ConfigDB.GetValue(item.KeyName, "") == item.RegNum)
                 {
                     // This text change is made on the shared item object and is what the user sees
                     // in the registered list.
@@ -226,7 +226,7 @@ namespace Garbenix
 
             // The configured value is read again here so an item already cleared in this session
             // is reported instead of cleared twice.
-            if (GVar.ConfigDB.GetValue(item.KeyName) != item.RegNum)
+            if (GVar.ConfigDB.GetValue(item.KeyName, "") != item.RegNum)
             {
                 MessageBox.Show("이미 등록해제 된 기능입니다.");
                 return;
@@ -273,7 +273,7 @@ namespace Garbenix
 
             // This guard matters because the new-items list is built once at load and may be stale
             // after a registration in this session.
-            if (GVar.ConfigDB.GetValue(item.KeyName) == item.RegNum)
+            if (GVar.ConfigDB.GetValue(item.KeyName, "") == item.RegNum)
             {
                 MessageBox.Show("이미 등록 된 기능입니다.");
                 return;

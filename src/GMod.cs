@@ -152,7 +152,7 @@ namespace Garbenix
                 LoadWindowLocation(_wnd, _cfgFile);
 
             // 부가기대사용
-            if (GVar.ConfigDB.AddonToolSmart)
+            if (GVar.ConfigDB.AddonTalraVio)
             {
                 object obj = _wnd.FindName("btnExcel");
                 if (obj != null)
@@ -687,7 +687,7 @@ namespace Garbenix
         {
             bool bResult;
 
-            if (GVar.ConfigDB.AddonToolSmart)
+            if (GVar.ConfigDB.AddonTalraVio)
             {
                 bResult = false;
             }

@@ -46,7 +46,7 @@ namespace Garbenix
         public static MjLib.DB.Database Db { get; set; }
         public static MjLib.DB.Database Db2 { get; set; }
 
-        public static Garbenix.DbObject.LicenseInfo License { get; set; }
+        public static Garbenix.LicenseInfo License { get; set; }
 
         public static Garbenix.Modules.ConnectManager ConnectMng { get; set; }
         public static LoginOffice      LoginUser  { get; set; }

@@ -21,7 +21,6 @@ using Garbenix.Properties;
 using MjLib;
 using MjWpfForms;
 using Microsoft.Win32;
-using Accord.Video.FFMPEG;
 using MjWpfControls;
 using System.Printing;
 using System.IO.Ports;

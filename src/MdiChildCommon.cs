@@ -9,8 +9,6 @@ using DevExpress.Xpf.Docking.Base;
 using DevExpress.Xpf.Grid;
 using MjLib;
 using MjLib.DB;
-using MjLib.Log;
-using MjLib.MyString;
 using MjWpfControls;
 using Garbenix.Properties;
 using Garbenix.Modules;
@@ -126,9 +124,9 @@ namespace Garbenix
             // called.
             GVar.Db.MsgLogWrite("#[LOAD] "+this.GetType().Name+"(" + Title + ")");
             GMod.WriteUserLog(Title);
-            if (GVar.ConfigDB.AddonToolSmart)
+            if (GVar.ConfigDB.AddonTalraVio)
             {
-                // When the AddonToolSmart option is on, any control named "btnExcel" in this
+                // When AddonTalraVio (addon_툴스마트) is on, any control named "btnExcel" in this
                 // screen is hidden; screens without one are unaffected.
                 object excelBtnFind = this.FindName("btnExcel");
                 if (excelBtnFind != null && excelBtnFind is Button)

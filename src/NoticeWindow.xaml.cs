@@ -46,7 +46,7 @@ namespace Garbenix
 			if (force_show.Equals("1")) {
 				chkSkip.Visibility = Visibility.Collapsed;
 			}
-			m_helper.LoadSettingCheckBox(chkSkip, sShowState);
+			m_helper.LoadSettingCheckBox(chkSkip, sShowState, false);
 
 			// The notice id is appended unencoded to the query string.
 			this.WebViewerNotice.Navigate(uri + m_uid);

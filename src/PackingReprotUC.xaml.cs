@@ -246,8 +246,8 @@ namespace Garbenix
         {
             // Authority is checked after rendering, and the screen closes if access is denied. The
             // load step has already run by then.
-            if (!GVar.Auth.CheckAuth(this.GetType().Name, AuthorityType.VIEW_OR_USE, isInformOfNo: false
-                                                              , isShowingDialogWhenAuthorized: true, isInformOfDesigner: true))
+            if (!GVar.Auth.CheckAuth(this.GetType().Name, AuthorityType.VIEW_OR_USE, false
+                                                              , true, true))
             {
                 this.Close();
                 return;

@@ -17,7 +17,6 @@ using System.Threading;
 
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
-using DevExpress.Data;
 
 using MjLib;
 using MjWpfForms;
@@ -443,9 +442,9 @@ namespace Garbenix
             InitBacodeJob();                                                        // 내장 바코드 집어넣기
 
             // 세트상품 구성품 표시여부
-            if (GVar.ConfigDB.AddonZalletra563Yn == true)
+            if (GVar.ConfigDB.AddonHmh563Yn == true)
             {
-                // The setting is read only when the AddonZalletra563 addon is on; the default text
+                // The setting is read only when the AddonHmh563Yn addon is on; the default text
                 // "False" means components are not shown.
                 m_bIsProdSetChildShow = bool.Parse(GVar.ConfigDB.GetValue("패킹_세트상품_구성품표시", false.ToString()));
             }
@@ -1260,7 +1259,7 @@ namespace Garbenix
                 lsSql += " a.qty DIV p.packqty as box_qty, MOD(a.qty, p.packqty) as pce_qty,";
                 lsSql += " p.code AS pcode, p.code1 AS pcode1, p.code2 AS pcode2, p.pce_bcode1, p.unit, p.norm AS pnorm, ";
 
-                if (GVar.ConfigDB.AddonZalletra563Yn == true)
+                if (GVar.ConfigDB.AddonHmh563Yn == true)
                 {
                     // Product code 1 uses the order line's own name rather than the product master
                     // name.
@@ -1295,7 +1294,7 @@ namespace Garbenix
                 lsSql += " a.invoiceno_det_moto_view,  a.pakingbox_code, b.pcode, SUM(b.qty) AS qty";
                 lsSql += " , a.remarks";
                 lsSql += " , a.data_ex, a.data_ex_stime, a.data_ex_etime, a.data_cancel, a.data_cancel_time, a.data_ex_up, a.data_ex_up_time";                
-                if (GVar.ConfigDB.AddonZalletra563Yn == true)
+                if (GVar.ConfigDB.AddonHmh563Yn == true)
                 {
                     lsSql += ", sd.pname";
                 }
@@ -1327,7 +1326,7 @@ namespace Garbenix
                 lsSql += " h.invoiceno_det_moto = '" + lsInvoice + "'";
                 lsSql += " ) AS a";
                 lsSql += " INNER JOIN zalletra_box_space_sale_d AS b ON a.midx = b.midx";                
-                if (GVar.ConfigDB.AddonZalletra563Yn == true)
+                if (GVar.ConfigDB.AddonHmh563Yn == true)
                 {
                     lsSql += " INNER JOIN sale_d AS sd ON b.midx_sale = sd.midx AND b.seq_sale = sd.seq";
                 }
@@ -1339,7 +1338,7 @@ namespace Garbenix
                 lsSql += " a.invoiceno_det_moto_view, a.pakingbox_code, b.pcode";
                 lsSql += " , a.remarks";
                 lsSql += " , a.data_ex, a.data_ex_stime, a.data_ex_etime, a.data_cancel, a.data_cancel_time, a.data_ex_up, a.data_ex_up_time";
-                if (GVar.ConfigDB.AddonZalletra563Yn == true)
+                if (GVar.ConfigDB.AddonHmh563Yn == true)
                 {
                     lsSql += ", sd.pname";
                 }
@@ -2552,7 +2551,7 @@ namespace Garbenix
                 GVar.Db.ExecuteNonQuerySilent(sql);
             }
 
-            // Writes the end time; UpdatePackingState does nothing unless the AddonZalletra563
+            // Writes the end time; UpdatePackingState does nothing unless the AddonHmh563Yn
             // addon is enabled.
             UpdatePackingState(1);                  //촬영종료 타입
             m_bInspectionYn = true;
@@ -3083,7 +3082,7 @@ namespace Garbenix
 
         private void UpdatePackingState(int _iType)
         {
-            if (GVar.ConfigDB.AddonZalletra563Yn == false) return;
+            if (GVar.ConfigDB.AddonHmh563Yn == false) return;
 
             string lsSql = string.Empty;
             string lsUserCode = GMod.CnvSQLData(GVar.LoginUser.UserID ?? "");

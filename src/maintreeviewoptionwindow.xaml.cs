@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.IO;
-using System.Data.SqlClient;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Controls;
@@ -10,7 +9,6 @@ using System.Windows.Media;
 using DevExpress.Xpf.Grid;
 using MjLib;
 using MjLib.DB;
-using MjLib.DB.SqlBuilder;
 using MjWpfControls;
 using MjWpfForms;
 using Garbenix.BaseClasses;

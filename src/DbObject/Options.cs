@@ -144,6 +144,7 @@ namespace Garbenix.DbObject
         public bool AddonGarmelin;
         public bool AddonOnlineOrderAlert; // 온라인주문알림
         public bool AddonHmh563Yn;
+        public bool AddonMarsaYn;   // 간편패킹처리 메뉴 (옵션 키 없음: 항상 false)
         public bool AddonMjOpenMarket; // 오픈마켓 연결
         public bool AddonSpecialPriceSetHidden; // 특별단가지정 숨기기
         public int OptBasePackingData; //패킹처리기준구분

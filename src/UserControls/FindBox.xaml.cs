@@ -11,7 +11,6 @@ using Garbenix.BaseClasses;
 using Garbenix.Modules;
 using MjLib;
 using Garbenix;
-using MjLib.UI;
 
 namespace Garbenix.UserControls
 {

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
 using MjLib;
+using Garbenix.BaseClasses;
 
 namespace Garbenix.UserControls.Preferences
 {

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using Garbenix.BaseClasses;
 
 namespace Garbenix.UserControls.Preferences
 {

@@ -553,6 +553,8 @@ namespace Garbenix
             }
 
             MakeCurrentBtnList();
+            // The same list instance was assigned again, so the view must be refreshed to show it.
+            listViewSource.View.Refresh();
         }
 
         private void btnAddSeparator_Click(object sender, RoutedEventArgs e)

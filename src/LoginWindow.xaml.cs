@@ -139,6 +139,10 @@ namespace Garbenix
             // 언어별 이미지 설정(login창은 로딩 전에 미리 로드 후 사용)
             ChangeCultureImage(Settings.Default.Language);
 
+            // 언어 목록: 처음 선택은 RemovedItems가 비어 있어 cmbLanguage_SelectionChanged가 언어를 다시 적용하지 않음
+            cmbLanguage.ItemsSource = GMod.GetLanguageItems();
+            cmbLanguage.SelectedValue = Settings.Default.Language;
+
             
             lblVer.Content = "Ver." + GVar.AppVer;
             lblCompInfo.Content = String.Format(Properties.Resources.Str06504, // 사용 등록정보 : {0} ({1})

@@ -271,7 +271,8 @@ namespace Garbenix
             if (!CloseAllWindows()) return;
             IsEnabled = false;
 
-            var win = new LoginOtherIdWindow();
+            // mnuLoginFree switches to another user without a password; Ctrl+F12 asks for one.
+            Window win = (sender == mnuLoginFree) ? (Window)new LoginFreeWindow() : new LoginOtherIdWindow();
             win.Owner = this;
             MainWindow LoginWin;
             if (win.ShowDialog() != true)
@@ -301,7 +302,8 @@ namespace Garbenix
         private void mnuRequest_Click(object sender, RoutedEventArgs e)
         {
             if (MsgBox.ShowYesNo(this, Garbenix.Properties.Resources.Str06626, Garbenix.Properties.Resources.Str06550, true) == MessageBoxResult.No) return;
-            System.Diagnostics.Process.Start("https://support.example/html/millennium/cs3_request.php?id=" + GVar.Db.DbUser);
+            // On .NET a URL opens only through the shell.
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/html/millennium/cs3_request.php?id=" + GVar.Db.DbUser) { UseShellExecute = true });
         }
         #endregion
         #endregion
@@ -541,7 +543,7 @@ namespace Garbenix
                     bitImg.BeginInit();
                     // The image is decoded at once with OnLoad caching, so the file is not kept
                     // locked after loading.
-                    bitImg.UriSource = new Uri(sImgFileName, UriKind.Relative);
+                    bitImg.UriSource = new Uri(sImgFileName, UriKind.Absolute);
                     bitImg.CacheOption = BitmapCacheOption.OnLoad;
                     bitImg.EndInit();
                 }
@@ -718,6 +720,8 @@ namespace Garbenix
             RefreshStatus();
             InitAppMenu();
             RefreshRegistedDesign();
+            LoadUserLogoImage();
+            MainImageChange(true);
             SetAuthority();
             LoadTreeViewMenu();
             LoadToolbarMenu();
@@ -1583,6 +1587,8 @@ namespace Garbenix
             // Backup assumes the loaded handler ran, because it uses the manager created during
             // load.
             mainSettingsBackupManager.Backup();
+            // The closed window stops handling reconnects; a MainWindow opened by the login switch subscribes its own.
+            GVar.Db.DbOpend -= Db_DbOpend;
             return true;
         }
         private void CloseWindowsFromBackupWindow()
@@ -1804,7 +1810,7 @@ namespace Garbenix
                     DataTable dt2 = GVar.Db.GetDataTable(sSql, true, false);
                     // Rows with a month distance of zero or less never pass this check unless they
                     // matched today exactly above.
-                    if(dt2.Rows.Count > 0){
+                    if(dt2 != null && dt2.Rows.Count > 0){
                         foreach (DataRow row in dt2.Rows)
                         {
                             // The date of each cycle-4 row is compared as a short date string
@@ -1859,10 +1865,10 @@ namespace Garbenix
                 GMod.ExceptionCommon(ex);
                 return;
             }
-            // If the first query throws, the method returns earlier, so this point is reached only
-            // after it succeeded. The window is still shown only when its own GetIsNeedShow
+            // If the first query throws, the method returns earlier; a failed query that returns
+            // null shows nothing. The window is still shown only when its own GetIsNeedShow
             // agrees.
-            if (dt.Rows.Count > 0)
+            if (dt != null && dt.Rows.Count > 0)
             {
                 var scheduleWindow = new TodaySchedulesWindow();
                 scheduleWindow.m_SchedulesTable = dt;

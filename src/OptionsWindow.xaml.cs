@@ -258,6 +258,8 @@ namespace Garbenix
                 case "tviETC":      //시스템>기타
                     if (m_authViews[(int)Config_DB.ENV_TYPE.PC])
                         newPanel[(int)Config_DB.ENV_TYPE.PC] = new PrefPanel_18_PC(GVar.ConfigPC);
+                    if (m_authViews[(int)Config_DB.ENV_TYPE.DB])
+                        newPanel[(int)Config_DB.ENV_TYPE.DB] = new PrefPanel_18_DB(GVar.ConfigDB);
                     break;
 
                 case "tviVideosharing":     //시스템>영상공유

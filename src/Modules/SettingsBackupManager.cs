@@ -147,9 +147,8 @@ namespace Garbenix.Modules
           + string.Format(" WHERE app_code = '{0}' AND user_code = {1}", app_code, user_code)
           + " ORDER BY data_updated DESC";
 
-      DataTable oDt = null;
-      // oDt is null at this point, so a silent restore always returns false and the dialog only
-      // appears when not silent.
+      DataTable oDt = GVar.Db.GetDataTable(sSql);
+      // A silent restore returns false when no backup row exists; otherwise the dialog lists them.
       if (_bSilent && (oDt == null || oDt.Rows.Count == 0)) return result;
 
       SettingsRestoreWindow win = new SettingsRestoreWindow(oDt);

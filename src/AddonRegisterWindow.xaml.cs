@@ -9,7 +9,67 @@ namespace Garbenix
     public partial class AddonRegisterWindow : Window
     {
         int m_tryCount = 0;
-        List<AddonItem> m_addonItemsAll = new List<AddonItem>();
+        // 추가기능 목록: Options.LoadAllOptions가 읽는 addon_ 키와, 그 키에 저장되어야 켜지는 등록번호
+        List<AddonItem> m_addonItemsAll = new List<AddonItem>()
+        {
+            new AddonItem { Text = "세트관리", KeyName = "addon_세트관리", RegNum = "652852" },
+            new AddonItem { Text = "박스관리2", KeyName = "addon_박스관리2", RegNum = "475813" },
+            new AddonItem { Text = "포인트관리", KeyName = "addon_포인트관리", RegNum = "931745" },
+            new AddonItem { Text = "프로젝트관리", KeyName = "addon_프로젝트관리", RegNum = "518981" },
+            new AddonItem { Text = "WMS", KeyName = "addon_WMS", RegNum = "739749" },
+            new AddonItem { Text = "매출배송", KeyName = "addon_매출배송", RegNum = "491753" },
+            new AddonItem { Text = "거래처통합관리", KeyName = "addon_거래처통합관리", RegNum = "330524" },
+            new AddonItem { Text = "POS매출거래처일괄변경", KeyName = "addon_POS매출거래처일괄변경", RegNum = "137912" },
+            new AddonItem { Text = "생산관리(대일CST)", KeyName = "addon_생산관리(대일CST)", RegNum = "200622" },
+            new AddonItem { Text = "축산물관리", KeyName = "addon_축산물관리", RegNum = "200623" },
+            new AddonItem { Text = "자동발주", KeyName = "addon_자동발주", RegNum = "814787" },
+            new AddonItem { Text = "피플앤피쉬", KeyName = "addon_피플앤피쉬", RegNum = "138396" },
+            new AddonItem { Text = "대성활어", KeyName = "addon_대성활어", RegNum = "138497" },
+            new AddonItem { Text = "툴스마트", KeyName = "addon_툴스마트", RegNum = "138598" },
+            new AddonItem { Text = "사용자로그기록", KeyName = "addon_사용자로그기록", RegNum = "214778" },
+            new AddonItem { Text = "신용카드자동정산", KeyName = "addon_신용카드자동정산", RegNum = "792849" },
+            new AddonItem { Text = "PDA-R 전자서명", KeyName = "addon_PDA-R 전자서명", RegNum = "231857" },
+            new AddonItem { Text = "쇼핑몰연동", KeyName = "addon_쇼핑몰연동", RegNum = "180514" },
+            new AddonItem { Text = "CMS연동", KeyName = "addon_CMS연동", RegNum = "178896" },
+            new AddonItem { Text = "오픈마켓Pro", KeyName = "addon_오픈마켓Pro", RegNum = "181205" },
+            new AddonItem { Text = "오픈마켓Lite", KeyName = "addon_오픈마켓Lite", RegNum = "190227" },
+            new AddonItem { Text = "축산물이력제", KeyName = "addon_축산물이력제", RegNum = "146684" },
+            new AddonItem { Text = "볼박스관리", KeyName = "addon_볼박스관리", RegNum = "157535" },
+            new AddonItem { Text = "국세청홈텍스연동", KeyName = "addon_국세청홈텍스연동", RegNum = "190424" },
+            new AddonItem { Text = "총판관리옵션", KeyName = "addon_총판관리옵션", RegNum = "190426" },
+            new AddonItem { Text = "제조관리옵션", KeyName = "addon_제조관리옵션", RegNum = "200611" },
+            new AddonItem { Text = "CID(센트릭스)", KeyName = "addon_CID(센트릭스)", RegNum = "300200" },
+            new AddonItem { Text = "무토주문개발", KeyName = "addon_무토주문개발", RegNum = "200413" },
+            new AddonItem { Text = "푸드랩주문개발", KeyName = "addon_푸드랩주문개발", RegNum = "201527" },
+            new AddonItem { Text = "현동주문개발", KeyName = "addon_현동주문개발", RegNum = "200702" },
+            new AddonItem { Text = "고도몰5연동", KeyName = "addon_고도몰5연동", RegNum = "900429" },
+            new AddonItem { Text = "카페24연동", KeyName = "addon_카페24연동", RegNum = "519021" },
+            new AddonItem { Text = "카페24 주문확인", KeyName = "addon_카페24연동", RegNum = "785599" },
+            new AddonItem { Text = "매출세금계산서일괄", KeyName = "addon_매출세금계산서일괄", RegNum = "960707" },
+            new AddonItem { Text = "고도몰5로젠택배", KeyName = "addon_고도몰5로젠택배", RegNum = "270611" },
+            new AddonItem { Text = "시리얼관리", KeyName = "addon_시리얼관리", RegNum = "200911" },
+            new AddonItem { Text = "원장다중메일", KeyName = "addon_원장다중메일", RegNum = "210112" },
+            new AddonItem { Text = "출고확정기능", KeyName = "addon_출고확정기능", RegNum = "210215" },
+            new AddonItem { Text = "유통기한관리", KeyName = "addon_유통기한관리", RegNum = "210531" },
+            new AddonItem { Text = "유통기한관리2", KeyName = "addon_유통기한관리2", RegNum = "220512" },
+            new AddonItem { Text = "묶음할인", KeyName = "addon_묶음할인", RegNum = "210504" },
+            new AddonItem { Text = "카드매입내역조회", KeyName = "addon_카드매입내역조회", RegNum = "210614" },
+            new AddonItem { Text = "카드입금내역조회", KeyName = "addon_카드입금내역조회", RegNum = "210615" },
+            new AddonItem { Text = "박스단가", KeyName = "addon_박스단가", RegNum = "210825" },
+            new AddonItem { Text = "오프라인", KeyName = "addon_오프라인", RegNum = "211105" },
+            new AddonItem { Text = "향천주문개발", KeyName = "addon_향천주문개발", RegNum = "211004" },
+            new AddonItem { Text = "지얼주문개발", KeyName = "addon_지얼주문개발", RegNum = "211018" },
+            new AddonItem { Text = "WMS관리옵션", KeyName = "addon_WMS관리옵션", RegNum = "202201" },
+            new AddonItem { Text = "거래처복사", KeyName = "addon_거래처복사", RegNum = "220502" },
+            new AddonItem { Text = "CJ택배연동", KeyName = "addon_CJ택배연동", RegNum = "220525" },
+            new AddonItem { Text = "의료기기공급내역보고", KeyName = "addon_의료기기공급내역보고", RegNum = "510475" },
+            new AddonItem { Text = "소비기한관리", KeyName = "addon_소비기한관리", RegNum = "202301" },
+            new AddonItem { Text = "플레이오토연동", KeyName = "addon_플레이오토연동", RegNum = "230118" },
+            new AddonItem { Text = "반품일자변경", KeyName = "addon_반품일자변경", RegNum = "230119" },
+            new AddonItem { Text = "온라인주문알림", KeyName = "addon_온라인주문알림", RegNum = "230221" },
+            new AddonItem { Text = "천년오픈마켓", KeyName = "addon_천년오픈마켓", RegNum = "230410" },
+            new AddonItem { Text = "특별단가지정", KeyName = "addon_특별단가지정", RegNum = "230629" },
+        };
         List<AddonItem> m_addonItemsNew = new List<AddonItem>();
         List<AddonItem> m_addonItemsOld = new List<AddonItem>();
 
@@ -321,10 +381,50 @@ namespace Garbenix
                 return;
             }
 
+            // 이 키가 한 번도 저장된 적 없을 때만(등록해제 후 재등록이 아닐 때) 기능의 DB 업데이트를 실행함
+            bool bFirstRegister = GVar.ConfigDB.GetValue(item.KeyName, null) == null;
             GVar.ConfigDB.SetValue(item.KeyName, item.RegNum);
+            if (bFirstRegister) InstallAddonSchema(item);
 
             MessageBox.Show("추가기능 등록이 완료되었습니다.\n프로그램을 다시 시작해 주세요.");
             this.DialogResult = true;
+        }
+
+        /// <summary>
+        /// 등록한 추가기능에 딸린 DB 업데이트를 실행함. 딸린 것이 없는 기능은 아무것도 하지 않음.
+        /// </summary>
+        private void InstallAddonSchema(AddonItem item)
+        {
+            switch (item.KeyName)
+            {
+                case "addon_제조관리옵션": DbUpdate_JejoManage(); break;
+                case "addon_생산관리(대일CST)": DBUpdate_Prod(); break;
+                case "addon_오픈마켓Pro": DbUpdate_ShopLinker(); break;
+                case "addon_포인트관리": DbUpdate_PointIndex(); break;
+                case "addon_총판관리옵션": DbUpdate_OfficesDirector(); break;
+                case "addon_무토주문개발": DbUpdate_AllalorManage(); break;
+                case "addon_고도몰5연동": DbUpdate_Godo5Manage(); break;
+                case "addon_고도몰5로젠택배": DbUpdate_Ilogen(); break;
+                case "addon_시리얼관리": DbUpdate_Serial(); break;
+                case "addon_출고확정기능": DbUpdate_SaleOutResult(); break;
+                case "addon_WMS":
+                case "addon_WMS관리옵션": DbUpdate_WMS(); break;
+                case "addon_신용카드자동정산": DbUpdate_AutoCRCardRecv(); break;
+                case "addon_유통기한관리": DbUpdate_expirationDate(); break;
+                case "addon_묶음할인": DbUpdate_BundleDisCount(); break;
+                case "addon_박스단가": DbUpdate_BoxPrice(); break;
+                case "addon_향천주문개발": DbUpdate_Brameza(); break;
+                case "addon_카페24연동": // 한 키에 두 기능: 카페24연동 / 카페24 주문확인
+                    if (item.RegNum == "519021") DbUpdate_Cafe24Manage(); else DbUpdate_OrdCheck();
+                    break;
+                case "addon_지얼주문개발": DbUpdate_Cp2201Manage(); break;
+                case "addon_오프라인": DbUpdate_Offline(); break;
+                case "addon_카드매입내역조회": DbUpdate_CardBuyReport(); break;
+                case "addon_카드입금내역조회": DbUpdate_CardSaleReport(); break;
+                case "addon_축산물관리":
+                case "addon_축산물이력제": DbUpdate_Stockraising(); break;
+                case "addon_피플앤피쉬": DbUpdate_AddonPeoplefish(); break;
+            }
         }
 
         private bool DbUpdate_01()

@@ -620,6 +620,14 @@ namespace Garbenix
             }
         }
 
+        private void mnuAddonRegister_Click(object sender, RoutedEventArgs e)
+        {
+            // 등록/해제 후에는 창이 프로그램 재시작을 안내함
+            AddonRegisterWindow win = new AddonRegisterWindow();
+            win.Owner = this;
+            win.ShowDialog();
+        }
+
         private void mnuLogo_Click(object sender, RoutedEventArgs e)
         {
             MessageBoxResult result = MsgBox.ShowYesNoCancel(Garbenix.Properties.Resources.Str06538 + "\n\n" +

@@ -8,7 +8,8 @@
 --
 -- Left out on purpose, because code creates them itself and a CREATE without IF NOT EXISTS must
 -- still succeed: every table and column an add-on installer creates or adds, and the `link`
--- table of BankAccountLinkPatch.
+-- table of BankAccountLinkPatch. One exception: `makeline_m`, which DBUpdate_Prod needs beforehand
+-- (see there).
 --
 -- State: db_version 'main' is at AppDbPatch.LAST_DB_VER_NO (97, "24.04.24"). The 'auth', 'bank'
 -- and 't_<culture>' rows are absent, so AuthorityPatch, BankAccountLinkPatch and TranslationPatch
@@ -420,6 +421,24 @@ CREATE TABLE IF NOT EXISTS `product_category3` (`code` INT(11) NOT NULL, `name` 
 CREATE TABLE IF NOT EXISTS `cashbook_accounts` (`code` INT(11) NOT NULL, `name` VARCHAR(50) NOT NULL DEFAULT '', `data_updated` TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP, PRIMARY KEY (`code`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `constrt` (`code` INT(11) NOT NULL, `const_name` VARCHAR(50) NOT NULL DEFAULT '', `data_updated` TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP, PRIMARY KEY (`code`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+-- Production line. The production add-on installer (AddonRegisterWindow.8, DBUpdate_Prod) needs it
+-- to exist before it runs (its makelist_m/makelist_d/makepacklist point at it) and never creates
+-- it; the JejoManage installer creates the same table itself and only finds it already there.
+-- Same columns as that installer's definition; row 1 is the default line_code.
+CREATE TABLE IF NOT EXISTS `makeline_m` (
+    `code` INT(11) NOT NULL AUTO_INCREMENT COMMENT '라인코드',
+    `ocode` INT(11) NOT NULL DEFAULT '1' COMMENT '사업장코드',
+    `name` VARCHAR(100) NOT NULL COMMENT '라인명',
+    `sname` VARCHAR(100) NOT NULL COMMENT '라인명_약칭',
+    `hidden` TINYINT(1) NOT NULL DEFAULT '0' COMMENT '자료종결',
+    `remarks` VARCHAR(100) NOT NULL DEFAULT '' COMMENT '비고',
+    `data_created` DATETIME NOT NULL COMMENT '자료등록일시',
+    `data_creator` INT(11) NOT NULL DEFAULT '0' COMMENT '자료등록자',
+    `data_updated` TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP COMMENT '자료수정일시',
+    `data_updater` INT(11) NOT NULL DEFAULT '0' COMMENT '자료수정자',
+    PRIMARY KEY (`code`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COMMENT='생산라인';
+
 -- ---------------------------------------------------------------------------------------------
 -- Schedules (MainWindow, TodaySchedulesWindow)
 -- ---------------------------------------------------------------------------------------------
@@ -771,3 +790,5 @@ INSERT IGNORE INTO `authority_user_group` (`code`, `name`, `data_created`) VALUE
 INSERT IGNORE INTO `employees` (`code`, `name`, `login_id`, `login_passwd`, `ocode`, `auth_group_code`, `hidden`, `data_created`) VALUES
     (0, '(미지정)', '', '', 1, 0, 0, NOW()),
     (1, '관리자', 'admin', 'e3b0c44298fc1c149afbf4c8996fb92427ae41e4649b934ca495991b7852b855', 1, 1, 0, NOW());
+
+INSERT IGNORE INTO `makeline_m` (`code`, `name`, `sname`, `data_created`, `data_creator`, `data_updater`) VALUES (1, '(미지정)', '(미지정)', NOW(), 0, 0);

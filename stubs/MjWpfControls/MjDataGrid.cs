@@ -83,14 +83,13 @@ namespace MjWpfControls
         private string SaveLayoutXml()
         {
             XElement root = new XElement("MjGridLayout");
-            DataGrid presenter = View == null ? null : View.Presenter;
             int order = 0;
             foreach (GridColumn col in Columns)
             {
                 XElement el = new XElement("Column", new XAttribute("FieldName", col.FieldName ?? ""));
                 double width = col.Width;
                 int displayIndex = order++;
-                DataGridColumn shown = FindShownColumn(presenter, col);
+                DataGridColumn shown = FindShownColumn(col);
                 if (shown != null)
                 {
                     if (shown.ActualWidth > 0) width = shown.ActualWidth;
@@ -135,14 +134,9 @@ namespace MjWpfControls
             }
         }
 
-        private static DataGridColumn FindShownColumn(DataGrid _presenter, GridColumn _col)
+        private DataGridColumn FindShownColumn(GridColumn _col)
         {
-            if (_presenter == null) return null;
-            foreach (DataGridColumn shown in _presenter.Columns)
-            {
-                if (object.Equals(shown.Header, _col.Header ?? _col.FieldName) && shown.SortMemberPath == _col.FieldName) return shown;
-            }
-            return null;
+            return View == null ? null : View.GetShownColumn(_col);
         }
 
         /// <summary>숫자 열의 표시 형식 (소수 자리, 0 숨김, 백분율, 천 단위 구분).</summary>
@@ -179,7 +173,6 @@ namespace MjWpfControls
         private List<GridColumn> VisibleColumns()
         {
             List<GridColumn> list = new List<GridColumn>();
-            DataGrid presenter = View == null ? null : View.Presenter;
             foreach (GridColumn col in Columns)
             {
                 if (col.Visible) list.Add(col);
@@ -187,7 +180,7 @@ namespace MjWpfControls
             // 화면에서 옮긴 순서를 따른다.
             return list.OrderBy(c =>
             {
-                DataGridColumn shown = FindShownColumn(presenter, c);
+                DataGridColumn shown = FindShownColumn(c);
                 return shown == null ? int.MaxValue : shown.DisplayIndex;
             }).ToList();
         }
@@ -416,9 +409,8 @@ namespace MjWpfControls
         #region 출력
 
         /// <summary>
-        /// WPF 인쇄 대화상자로 보이는 열과 행을 표로 출력한다.
-        /// _isShowPreview: 이 그리드에는 미리보기 창이 없으므로 인쇄 대화상자만 띄운다.
-        /// _isFitToPageWidth: 열 너비를 용지 너비에 맞춘다.
+        /// WPF 인쇄 대화상자로 보이는 열과 행을 표로 출력한다. 표는 늘 용지 너비에 맞춘다.
+        /// 이 그리드에는 미리보기 창이 없으므로 _isShowPreview 여도 인쇄 대화상자만 띄운다.
         /// </summary>
         public bool PrintDialog(MjDataGridPrintContent _content, bool _isShowPreview = true, Window _owner = null, bool _isFitToPageWidth = false)
         {
@@ -431,7 +423,6 @@ namespace MjWpfControls
             doc.PageHeight = dlg.PrintableAreaHeight;
             doc.PagePadding = new Thickness(40);
             doc.ColumnWidth = double.PositiveInfinity;
-            if (_isFitToPageWidth) doc.ColumnWidth = dlg.PrintableAreaWidth;
 
             string title = (_content != null && !string.IsNullOrEmpty(_content.Header.Title)) ? _content.Header.Title
                 : XtraLocalizer<PrintingStringId>.GetString(PrintingStringId.DefaultPrintJobDescription, "Grid");

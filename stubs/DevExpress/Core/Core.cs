@@ -22,23 +22,35 @@ namespace DevExpress.Xpf.Core
             ManualResetEvent shown = new ManualResetEvent(false);
             Thread thread = new Thread(() =>
             {
-                object content = new T();
-                Window win = content as Window;
-                if (win == null)
+                try
                 {
-                    win = new Window();
-                    win.Content = content;
-                    win.WindowStyle = WindowStyle.None;
-                    win.ResizeMode = ResizeMode.NoResize;
-                    win.SizeToContent = SizeToContent.WidthAndHeight;
-                    win.ShowInTaskbar = false;
-                    win.Topmost = true;
+                    object content = new T();
+                    Window win = content as Window;
+                    if (win == null)
+                    {
+                        win = new Window();
+                        win.Content = content;
+                        win.WindowStyle = WindowStyle.None;
+                        win.ResizeMode = ResizeMode.NoResize;
+                        win.SizeToContent = SizeToContent.WidthAndHeight;
+                        win.ShowInTaskbar = false;
+                        win.Topmost = true;
+                    }
+                    win.WindowStartupLocation = _startupLocation;
+                    m_window = win;
+                    m_dispatcher = Dispatcher.CurrentDispatcher;
+                    win.Show();
                 }
-                win.WindowStartupLocation = _startupLocation;
-                m_window = win;
-                m_dispatcher = Dispatcher.CurrentDispatcher;
-                win.Show();
-                shown.Set();
+                catch (Exception)
+                {
+                    // 시작 화면을 못 띄워도 프로그램은 계속한다.
+                    IsActive = false;
+                    return;
+                }
+                finally
+                {
+                    shown.Set();
+                }
                 Dispatcher.Run();
             });
             thread.SetApartmentState(ApartmentState.STA);

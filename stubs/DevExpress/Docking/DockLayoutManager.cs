@@ -99,6 +99,13 @@ namespace DevExpress.Xpf.Docking
             group.Remove(_item);
             m_manager.DecomposedItems.Add(_item);
 
+            // 마지막 탭이 닫힌 문서 그룹은 배치에서 뺀다 (빈 그룹은 보이는 항목이 아니다).
+            if (group is DocumentGroup && group.Items.Count == 0 && group.Parent != null)
+            {
+                group.Parent.Remove(group);
+                return true;
+            }
+
             // 닫힌 탭이 활성이었으면 그룹에서 새로 선택된 탭을 활성화한다.
             DocumentGroup docGroup = group as DocumentGroup;
             if (wasActive && docGroup != null && docGroup.SelectedItem != null)

@@ -26,32 +26,32 @@ namespace DevExpress.Xpf.Grid
         public string FieldName
         {
             get { return m_fieldName; }
-            set { m_fieldName = value; Changed(); }
+            set { if (object.Equals(m_fieldName, value)) return; m_fieldName = value; Changed(); }
         }
 
         public object Header
         {
             get { return m_header; }
-            set { m_header = value; Changed(); }
+            set { if (object.Equals(m_header, value)) return; m_header = value; Changed(); }
         }
 
         /// <summary>열 너비 (NaN 이면 내용에 맞춤).</summary>
         public double Width
         {
             get { return m_width; }
-            set { m_width = value; Changed(); }
+            set { if (object.Equals(m_width, value)) return; m_width = value; Changed(); }
         }
 
         public bool AllowEditing
         {
             get { return m_allowEditing; }
-            set { m_allowEditing = value; Changed(); }
+            set { if (object.Equals(m_allowEditing, value)) return; m_allowEditing = value; Changed(); }
         }
 
         public bool Visible
         {
             get { return m_visible; }
-            set { m_visible = value; Changed(); }
+            set { if (object.Equals(m_visible, value)) return; m_visible = value; Changed(); }
         }
 
         /// <summary>열 선택 목록에 보일지. 이 그리드에는 열 선택 창이 없으므로 보관만 한다.</summary>
@@ -61,14 +61,20 @@ namespace DevExpress.Xpf.Grid
         public UnboundColumnType UnboundType
         {
             get { return m_unboundType; }
-            set { m_unboundType = value; Changed(); }
+            set { if (object.Equals(m_unboundType, value)) return; m_unboundType = value; Changed(); }
         }
 
         /// <summary>표시 형식 (string.Format 형식, 예: "{0:N2}"). MjDataGrid 가 숫자 열에 지정한다.</summary>
         public string DisplayFormat
         {
             get { return m_displayFormat; }
-            set { m_displayFormat = value; Changed(); }
+            set { if (object.Equals(m_displayFormat, value)) return; m_displayFormat = value; Changed(); }
+        }
+
+        /// <summary>화면에서 바뀐 너비를 다시 그리지 않고 기억한다.</summary>
+        internal void KeepShownWidth(double _width)
+        {
+            m_width = _width;
         }
 
         internal bool IsUnbound
@@ -90,7 +96,7 @@ namespace DevExpress.Xpf.Grid
         public int GroupIndex
         {
             get { return m_groupIndex; }
-            set { m_groupIndex = value; Changed(); }
+            set { if (m_groupIndex == value) return; m_groupIndex = value; if (Owner != null) Owner.ApplyGrouping(); }
         }
     }
 

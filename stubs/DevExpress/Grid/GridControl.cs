@@ -27,7 +27,14 @@ namespace DevExpress.Xpf.Grid
             View = new TableView();
         }
 
-        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+        private CustomColumnDisplayTextEventHandler m_customColumnDisplayText;
+
+        /// <summary>셀 표시 글자를 바꿀 때. 구독하면 열을 표시 글자로 다시 만든다.</summary>
+        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText
+        {
+            add { m_customColumnDisplayText += value; OnColumnsChanged(); }
+            remove { m_customColumnDisplayText -= value; OnColumnsChanged(); }
+        }
         public event GridColumnDataEventHandler CustomUnboundColumnData;
         public event CopyingToClipboardEventHandler CopyingToClipboard;
 
@@ -170,10 +177,10 @@ namespace DevExpress.Xpf.Grid
             if (value == null || value == DBNull.Value) text = string.Empty;
             else if (!string.IsNullOrEmpty(_column.DisplayFormat)) text = string.Format(_column.DisplayFormat, value);
             else text = value.ToString();
-            if (CustomColumnDisplayText != null)
+            if (m_customColumnDisplayText != null)
             {
                 CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(_column, _row, value, text);
-                CustomColumnDisplayText(this, e);
+                m_customColumnDisplayText(this, e);
                 text = e.DisplayText;
             }
             return text;
@@ -181,7 +188,7 @@ namespace DevExpress.Xpf.Grid
 
         internal bool HasCustomDisplayText
         {
-            get { return CustomColumnDisplayText != null; }
+            get { return m_customColumnDisplayText != null; }
         }
 
         internal static object GetFieldValue(object _row, string _fieldName)
@@ -268,7 +275,7 @@ namespace DevExpress.Xpf.Grid
         {
         }
 
-        private void ApplyGrouping()
+        internal void ApplyGrouping()
         {
             if (Presenter == null || m_itemsSource == null) return;
             List<GridColumn> groupCols = new List<GridColumn>();

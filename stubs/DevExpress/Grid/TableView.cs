@@ -145,6 +145,11 @@ namespace DevExpress.Xpf.Grid
         /// <summary>GridControl.Columns 에서 화면의 열들을 다시 만든다.</summary>
         internal virtual void RebuildColumns()
         {
+            // 사용자가 바꾼 너비는 열에 옮겨 두고 다시 만든다.
+            foreach (KeyValuePair<DataGridColumn, GridColumn> pair in m_columnMap)
+            {
+                if (pair.Key.Width.IsAbsolute && pair.Key.ActualWidth > 0) pair.Value.KeepShownWidth(pair.Key.ActualWidth);
+            }
             m_grid.Columns.Clear();
             m_columnMap.Clear();
             if (DataControl == null) return;
@@ -160,6 +165,8 @@ namespace DevExpress.Xpf.Grid
                     // 표시 문자열을 그리드가 만든다 (읽기 전용).
                     dgCol.Binding = new Binding() { Mode = BindingMode.OneWay, Converter = new DisplayTextConverter(DataControl, col) };
                     dgCol.IsReadOnly = true;
+                    if (col.IsUnbound) dgCol.CanUserSort = false;
+                    else dgCol.SortMemberPath = col.FieldName;
                 }
                 else
                 {
@@ -171,6 +178,16 @@ namespace DevExpress.Xpf.Grid
                 m_grid.Columns.Add(dgCol);
                 m_columnMap[dgCol] = col;
             }
+        }
+
+        /// <summary>열이 지금 화면에 보이는 DataGrid 열 (없으면 null).</summary>
+        internal DataGridColumn GetShownColumn(GridColumn _column)
+        {
+            foreach (KeyValuePair<DataGridColumn, GridColumn> pair in m_columnMap)
+            {
+                if (pair.Value == _column) return pair.Key;
+            }
+            return null;
         }
 
         internal virtual void AddLeadingColumns(IList<DataGridColumn> _columns)

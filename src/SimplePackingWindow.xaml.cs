@@ -162,11 +162,11 @@ namespace Garbenix
 
             m_iSource = GVar.ConfigDB.AddonBramezaYn ? 3 : (Garbenix.Properties.Settings.Default.BasePackingType == 0) ? 0 : 1;
 
-            m_dtTable = GVar.Db.GetDataTable(GetSqlMain(), true, false);
+            m_dtTable = GVar.Db.GetDataTable(GetSqlMain(), true, false, m_Invoiceno);
             if (m_iSource == 1 && m_dtTable != null && m_dtTable.Rows.Count == 0)
             {
                 m_iSource = 2;
-                m_dtTable = GVar.Db.GetDataTable(GetSqlMain(), true, false);
+                m_dtTable = GVar.Db.GetDataTable(GetSqlMain(), true, false, m_Invoiceno);
             }
 
             if (m_dtTable == null || m_dtTable.Rows.Count == 0)
@@ -226,7 +226,7 @@ namespace Garbenix
             sql += " WHERE " + sWhere;
             sql += " ORDER BY m.midx" + (m_iSource == 0 ? "" : ", d.seq") + ", ps.child_seq";
 
-            return Bind(sql, m_Invoiceno);
+            return sql;
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace Garbenix
             sql += " WHERE @p0 IN (a.pce_bcode1, a.pce_bcode2, a.pce_bcode3, a.box_bcode1, a.box_bcode2, a.box_bcode3";
             sql += (GVar.IsBowlUse ? ", a.bowl_bcode1, a.bowl_bcode2, a.bowl_bcode3)" : ")");
 
-            DataTable dtProduct = GVar.Db.GetDataTable(Bind(sql, _sBcode), true, false);
+            DataTable dtProduct = GVar.Db.GetDataTable(sql, true, false, _sBcode);
             if (dtProduct == null || dtProduct.Rows.Count == 0)
             {
                 ShowStatus("해당 바코드로 상품을 찾을 수 없습니다.", true);
@@ -329,7 +329,7 @@ namespace Garbenix
             if (MjLib.MsgBox.ShowYesNo("정말 패킹완료 처리된 자료를 취소하시겠습니까?", "패킹취소") == MessageBoxResult.No) return;
 
             // PackingWindow 의 검수취소와 같이 영상기록 행도 지운다.
-            GVar.Db.ExecuteNonQuerySilent(Bind("DELETE FROM sale_packing_file WHERE invc_no = @p0", m_Invoiceno));
+            GVar.Db.ExecuteNonQuerySilent("DELETE FROM sale_packing_file WHERE invc_no = @p0", m_Invoiceno);
             SetInspection(0);
             LoadInvoice(m_Invoiceno, false);        // 바로 검수완료 설정이어도 다시 완료하지 않는다.
         }
@@ -347,7 +347,7 @@ namespace Garbenix
                 _ => "UPDATE sale_d AS a SET a.inspection_type = {0} WHERE a.invoiceno_det_moto = @p0",
             };
 
-            GVar.Db.ExecuteNonQuerySilent(Bind(string.Format(sql, _iType), m_Invoiceno));
+            GVar.Db.ExecuteNonQuerySilent(string.Format(sql, _iType), m_Invoiceno);
         }
 
         private void Base_Initalization()
@@ -370,14 +370,6 @@ namespace Garbenix
         private static double Num(object _value)
         {
             return (_value == null || _value == DBNull.Value) ? 0 : Convert.ToDouble(_value);
-        }
-
-        /// <summary>
-        /// 값 하나(@p0)를 매개변수로 받아 DB 의 이스케이프(AddSlashes)를 거쳐 따옴표 안에 넣는다.
-        /// </summary>
-        private static string Bind(string _sql, string _value)
-        {
-            return _sql.Replace("@p0", "'" + GVar.Db.AddSlashes(_value) + "'");
         }
     }
 }

@@ -464,11 +464,11 @@ namespace MjLib.DB
             MsgBox.ShowError(_err + "\n\n" + _sql, "SQL Error");
         }
 
-        private int NonQuery(string _sql, bool _isShowErrMsg)
+        private int NonQuery(string _sql, bool _isShowErrMsg, object[] _params = null)
         {
             object result;
             string err;
-            if (!Run(_sql, null, cmd => cmd.ExecuteNonQuery(), out result, out err))
+            if (!Run(_sql, _params, cmd => cmd.ExecuteNonQuery(), out result, out err))
             {
                 if (_isShowErrMsg) ShowSqlError(err, _sql);
                 return -1;
@@ -490,6 +490,14 @@ namespace MjLib.DB
         public int ExecuteNonQuerySilent(string _sql)
         {
             return NonQuery(_sql, false);
+        }
+
+        /// <summary>
+        /// 값을 매개변수 @p0, @p1 … 로 넘긴다.
+        /// </summary>
+        public int ExecuteNonQuerySilent(string _sql, params object[] _params)
+        {
+            return NonQuery(_sql, false, _params);
         }
 
         public object ExecuteScalarObject(string _sql)
@@ -596,6 +604,14 @@ namespace MjLib.DB
         public DataTable GetDataTable(string _sql, bool _isShowErrMsg, bool _isWriteLog)
         {
             return Table(_sql, null, _isShowErrMsg, _isWriteLog);
+        }
+
+        /// <summary>
+        /// 값을 매개변수 @p0, @p1 … 로 넘긴다.
+        /// </summary>
+        public DataTable GetDataTable(string _sql, bool _isShowErrMsg, bool _isWriteLog, params object[] _params)
+        {
+            return Table(_sql, _params, _isShowErrMsg, _isWriteLog);
         }
 
         /// <summary>

@@ -1418,8 +1418,8 @@ namespace Garbenix
             bCheckIP = bool.Parse(GVar.ConfigDB.GetValue("IP접속제한사용", false.ToString()));
             if (bCheckIP)
             {
-                // The check returns true when the external IP is listed as active in security_ip,
-                // so true here means the address is blocked.
+                // The check returns true when the external IP is NOT listed as active in security_ip
+                // (an allow-list), so true here means the address is blocked.
                 if (CheckSecurityIP())
                 {
                     MessageBox.Show(Properties.Resources.Str06423 + "\n" + Properties.Resources.Str06424, Properties.Resources.Str04115);

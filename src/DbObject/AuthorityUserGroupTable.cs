@@ -123,7 +123,7 @@ namespace Garbenix.DbObject
                 }
                 else if (_saveMode == SaveMode.EDIT)
                 {
-                    if (_dtRow[KeyField].Equals("0"))
+                    if (_dtRow[KeyField].ToString().Equals("0"))
                     {
                         LastInvalidErrCode = InvalidErrorType.SYSTEM_DATA;
                         LastInvalidErrMessage = Resources.MSG_DONT_EDIT_DEF_DATA;

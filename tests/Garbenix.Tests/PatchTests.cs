@@ -10,7 +10,7 @@ namespace Garbenix.Tests
     /// </summary>
     public class PatchTests
     {
-        [Fact(Skip = UserSettingsTests.NEEDS_WPF)]
+        [Fact]
         public void AuthorityPatch_and_BankAccountLinkPatch_upgrade_a_fresh_database_once()
         {
             Database db = TestDb.OpenFresh("garbenix_tdata_patch");

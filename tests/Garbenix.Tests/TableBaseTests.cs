@@ -23,7 +23,7 @@ namespace Garbenix.Tests
             return new AuthorityUserGroupTable(_db);
         }
 
-        [Fact(Skip = UserSettingsTests.NEEDS_WPF)]
+        [Fact]
         public void New_group_takes_the_next_code_and_is_saved_edited_and_deleted_as_a_window_does()
         {
             Database db = TestDb.Open();
@@ -64,7 +64,7 @@ namespace Garbenix.Tests
             }
         }
 
-        [Fact(Skip = UserSettingsTests.NEEDS_WPF)]
+        [Fact]
         public void Validation_checks_name_and_remarks_length_uniqueness_code_range_and_the_default_group()
         {
             Database db = TestDb.Open();

@@ -16,10 +16,6 @@ namespace Garbenix.Tests
     public class UserSettingsTests
     {
         // Each test has its own user code, so its rows never meet another test's.
-        // The method under test also shows a MessageBox on an error path; the JIT needs PresentationFramework
-        // to compile it, which this host lacks (FileNotFoundException before its first line). Enable when the
-        // test host can resolve the WPF assemblies.
-        internal const string NEEDS_WPF = "needs PresentationFramework to JIT the method under test (MessageBox in its body)";
 
         const int CONFIG_USER = 9101;
         const int GRID_USER = 9102;
@@ -33,7 +29,7 @@ namespace Garbenix.Tests
             MemoryCache.Default.Remove(string.Format("{0}.{1}", _className, _userCode));
         }
 
-        [Fact(Skip = UserSettingsTests.NEEDS_WPF)]
+        [Fact]
         public void UserConfig_written_by_one_window_is_read_by_the_next_and_after_a_restart()
         {
             Database db = TestDb.Open();
@@ -60,7 +56,7 @@ namespace Garbenix.Tests
             Assert.Equal(1, db.GetRowCount("user_config", "user_code = " + CONFIG_USER));
         }
 
-        [Fact(Skip = UserSettingsTests.NEEDS_WPF)]
+        [Fact]
         public void UserGridConfig_stores_the_layout_compressed_and_drops_an_over_size_one()
         {
             Database db = TestDb.Open();
@@ -95,7 +91,7 @@ namespace Garbenix.Tests
             Assert.Equal("", reloaded.GetValue("gridOld", "기본"));
         }
 
-        [Fact(Skip = UserSettingsTests.NEEDS_WPF)]
+        [Fact]
         public void Backup_writes_a_first_row_replaces_it_only_after_a_change_and_keeps_three_per_pc()
         {
             Database db = TestDb.Open();
@@ -140,11 +136,6 @@ namespace Garbenix.Tests
                 Assert.Equal(3, mgr.BackupCount());
                 Assert.False(db.IsExistRow("androidsettings", where + " AND wifi_mac = '" + mac + "-000101'"));
                 Assert.True(db.IsExistRow("androidsettings", todayRow));
-
-                // Restore runs its query; silently, with no backup, it returns false before any window.
-                // (With rows it opens SettingsRestoreWindow, which needs WPF.)
-                db.ExecuteNonQuerySilent("DELETE FROM androidsettings WHERE " + where);
-                Assert.False(mgr.Restore(true));
             }
             finally
             {

@@ -20,7 +20,7 @@ namespace Garbenix.BaseClasses
                 var sFtpRootPath = "PackingFile";
                 var sFtpPath = _sRemot + sFtpHead + "/" + sFtpRootPath;
 
-                var request = (FtpWebRequest)WebRequest.Create($"{_sFtpUrl}:{_sPort}/{sFtpPath}{Path.GetFileName(_sFileName)}");
+                var request = (FtpWebRequest)WebRequest.Create($"{_sFtpUrl}:{_sPort}/{sFtpPath}/{Path.GetFileName(_sFileName)}");
                 request.Method = WebRequestMethods.Ftp.UploadFile;
                 request.Credentials = new NetworkCredential(_sUserName, _sPassword);
                 request.UsePassive = true;

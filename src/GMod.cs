@@ -1938,23 +1938,25 @@ namespace Garbenix
             if (length == 0)
                 return "";
 
-            // Length is in bytes of the system ANSI code page, not characters: a Korean character
-            // takes two bytes there.
+            // Length is in bytes of the Korean ANSI code page (949), not characters: a Korean
+            // character takes two bytes there. (.NET's Encoding.Default is UTF-8, three bytes.)
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            Encoding ansi = Encoding.GetEncoding(949);
             byte[] dest = new byte[length];
 
             // 공백으로 채운다.
             for (int i = 0; i < dest.Length; i++)
-                dest[i] = Encoding.Default.GetBytes(" ")[0];
+                dest[i] = ansi.GetBytes(" ")[0];
 
             if (text == null)
-                return Encoding.Default.GetString(dest, 0, dest.Length);
+                return ansi.GetString(dest, 0, dest.Length);
 
             byte[] korString;
 
             // 입력한 Text에 대한 테스트
             try
             {
-                korString = Encoding.Default.GetBytes(text);
+                korString = ansi.GetBytes(text);
             }
             catch (Exception)
             {
@@ -1981,7 +1983,7 @@ namespace Garbenix
 
                 // 다음 문자열이 올바르지 않을 경우 마지막 공백2로 변경
                 if (checkHangul)
-                    korString[length - 1] = Encoding.Default.GetBytes(" ")[0];
+                    korString[length - 1] = ansi.GetBytes(" ")[0];
 
                 Array.Copy(korString, 0, dest, 0, length);
             }
@@ -1996,7 +1998,7 @@ namespace Garbenix
 
             try
             {
-                return Encoding.Default.GetString(dest, 0, dest.Length);
+                return ansi.GetString(dest, 0, dest.Length);
             }
             catch (Exception)
             {

@@ -19,9 +19,10 @@ namespace Garbenix.Modules
     public static double RoundUp(double input, int places)
     {
       // Scales so the wanted digit sits just left of the point; places = 2 gives c = 100, so 1.231
-      // becomes 123.1, ceils to 124, and returns 1.24.
+      // becomes 123.1, ceils to 124, and returns 1.24. The scaled value is first rounded to 9
+      // places so binary noise does not count: 1.1 * 10 is 11.000000000000002, not above 11.
       double c = Math.Pow(10,Convert.ToDouble(places));
-      return Math.Ceiling(input * c) / c;
+      return Math.Ceiling(Math.Round(input * c, 9)) / c;
     }
 
     /// <summary>
@@ -30,9 +31,9 @@ namespace Garbenix.Modules
     public static double RoundDown(double input, int places)
     {
       // Same scaling as RoundUp but floors instead, so 1.239 with places = 2 gives 1.23; negative
-      // inputs move away from zero.
+      // inputs move away from zero. Rounded first like RoundUp: 0.29 * 100 is 28.999999999999996.
       double c = Math.Pow(10,Convert.ToDouble(places));
-      return Math.Floor(input * c) / c;
+      return Math.Floor(Math.Round(input * c, 9)) / c;
     }
 
   } // end static class MathUtil

@@ -144,6 +144,7 @@ namespace Garbenix.Tests
             {
                 SetField("m_sLocalFilePath", originalDir);
                 Directory.Delete(localDir, true);
+                new FtpUtils(Host, User, Passwd, Port).DeleteFTP(IMAGE_ID + "_j3/PackingFile/" + fileName);
             }
         }
 
@@ -174,6 +175,7 @@ namespace Garbenix.Tests
             finally
             {
                 Directory.Delete(dir, true);
+                ftp.DeleteFTP(IMAGE_ID + "_j3/PackingFile/" + fileName);
             }
         }
     }

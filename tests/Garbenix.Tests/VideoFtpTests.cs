@@ -39,29 +39,6 @@ namespace Garbenix.Tests
             GVar.ConfigDB = options;
         }
 
-        /// <summary>
-        /// ModVideoFtp's connection state as isFtpConnection leaves it. isFtpConnection, IsVideoFtpConnect and
-        /// VideoSync hold a MessageBox call, and without the WPF runtime (Linux test host) such a method cannot
-        /// even be compiled: so FtpInitialize (the saved options, password decrypted) is called as
-        /// isFtpConnection calls it, and the rest of isFtpConnection (client, head and PackingFile folders,
-        /// m_sFtpPath) is replayed here on its private fields.
-        /// </summary>
-        private static void ConnectAsIsFtpConnection()
-        {
-            ModVideoFtp.FtpInitialize();
-            FtpUtils ftp = new FtpUtils(Field("m_sFtpServerIP"), Field("m_sFtpUserID"), Field("m_sFtpPassword"), Field("m_sFtpPort"));
-            string sMsg = string.Empty;
-            Assert.True(ftp.GetRequest_NoService(Field("m_sFtpRemot"), ref sMsg), sMsg);
-            string head = Field("m_sFtpRemot") + Field("m_sFtpHead");
-            if (ftp.CheckFtpDir(Field("m_sFtpRemot"), Field("m_sFtpHead")) == false)
-                ftp.MakeDir(head);
-            string path = head + "/" + Field("m_sFtpRootPath");
-            if (ftp.CheckFtpDir(head, Field("m_sFtpHead") + "/" + Field("m_sFtpRootPath")) == false)
-                ftp.MakeDir(path);
-            SetField("m_UtilFtp", ftp);
-            SetField("m_sFtpPath", path);
-        }
-
         private static string Field(string _name)
         {
             return (string)typeof(ModVideoFtp).GetField(_name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -73,22 +50,17 @@ namespace Garbenix.Tests
         }
 
         /// <summary>
-        /// Rule of the FTP check behind ModVideoFtp.IsVideoFtpConnect (the preferences panel's IsValid, silent
-        /// form) and isFtpConnection: FtpUtils.GetRequest_NoService. The right account connects; a wrong
-        /// password fails with the server's reason; an empty field fails without asking the server.
-        /// (IsVideoFtpConnect itself holds a MessageBox call and runs only with WPF, on Windows.)
+        /// The preferences panel's FTP check (PrefPanel_03_DB.IsValid, silent form of ModVideoFtp.IsVideoFtpConnect):
+        /// the right account connects; a wrong password or an empty field does not.
         /// </summary>
         [Fact]
         public void Ftp_check_accepts_only_a_complete_right_account()
         {
             SaveFtpOptionsAsPrefPanel();
-            string sMsg = string.Empty;
 
-            Assert.True(new FtpUtils(Host, User, Passwd, Port).GetRequest_NoService("", ref sMsg));
-            Assert.False(new FtpUtils(Host, User, Passwd + "x", Port).GetRequest_NoService("", ref sMsg));
-            Assert.NotEqual(string.Empty, sMsg);
-            Assert.False(new FtpUtils(Host, User, "", Port).GetRequest_NoService("", ref sMsg));
-            Assert.Equal("FTP 서버에 연결되지 않았습니다.", sMsg);
+            Assert.True(ModVideoFtp.IsVideoFtpConnect(false, Host, User, Passwd, Port, "", true, false));
+            Assert.False(ModVideoFtp.IsVideoFtpConnect(false, Host, User, Passwd + "x", Port, "", true, false));
+            Assert.False(ModVideoFtp.IsVideoFtpConnect(false, Host, User, "", Port, "", true, false));
         }
 
         /// <summary>
@@ -105,7 +77,7 @@ namespace Garbenix.Tests
         public void Upload_then_Download_Det_brings_the_video_back()
         {
             SaveFtpOptionsAsPrefPanel();
-            ConnectAsIsFtpConnection();
+            Assert.True(ModVideoFtp.isFtpConnection());      // as the report's upload button connects
             Assert.Equal(Passwd, Field("m_sFtpPassword"));
             Assert.Equal(IMAGE_ID + "_j3", Field("m_sFtpHead"));
 

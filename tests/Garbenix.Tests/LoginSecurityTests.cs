@@ -1,4 +1,5 @@
 using System;
+using Garbenix.DbObject;
 using MjLib;
 using MjLib.DB;
 using Xunit;
@@ -7,8 +8,8 @@ namespace Garbenix.Tests
 {
     /// <summary>
     /// Login security (LoginWindow/LoginOtherIdWindow → GMod.CheckSecurityAll) against rows in the test DB.
-    /// CheckSecurityAll holds MessageBox.Show, so it cannot run without WPF (not even its admitting paths or the
-    /// user-1 exemption): its rules are tested through the public CheckSecurityIP/MAC/TIME that decide them.
+    /// CheckSecurityAll's refusals show a MessageBox (followed through the code): its exemption and admitting path
+    /// run here, its rules through the public CheckSecurityIP/MAC/TIME that decide them.
     /// </summary>
     public class LoginSecurityTests
     {
@@ -99,6 +100,43 @@ namespace Garbenix.Tests
             }
             finally
             {
+                Clean();
+            }
+        }
+
+        // Job: LoginWindow/LoginOtherIdWindow → GMod.CheckSecurityAll with the three options on. Rules: user 1
+        // skips every check (no IP row, an unknown MAC and a time row blocking the whole day admit him, and no
+        // check runs: the MAC is not recorded); a normal user is admitted when the IP is listed, the MAC approved
+        // and his time row blocks nothing.
+        [Fact]
+        public void CheckSecurityAll_exempts_user_1_and_admits_a_user_whose_rows_allow_him()
+        {
+            Database db = Clean();
+            GVar.ConfigDB = new Options(db);
+            Assert.True(GVar.ConfigDB.LoadAllOptions());
+            string[] keys = { "IP접속제한사용", "MAC접속제한사용", "접속제한시간사용" };
+            try
+            {
+                foreach (string key in keys)
+                    Assert.True(GVar.ConfigDB.SetValue(key, true.ToString()));
+                db.ExecuteNonQuerySilent("INSERT INTO security_time (user_code, stime1, etime1, isuse) VALUES (1, '00:00:00', '23:59:00', 1)");
+                Assert.True(GMod.CheckSecurityIP());
+                Assert.False(GMod.CheckSecurityTIME(1));
+
+                Assert.True(GMod.CheckSecurityAll(1));
+                Assert.Equal(0, db.GetRowCount("security_mac", "mac = '" + db.AddSlashes(s_mac) + "'"));
+
+                db.ExecuteNonQuerySilent("INSERT INTO employees (code, name) VALUES (9105, 'all')");
+                db.ExecuteNonQuerySilent("INSERT INTO security_ip (ipv4, isuse) VALUES ('" + db.AddSlashes(s_ip) + "', 1)");
+                db.ExecuteNonQuerySilent("INSERT INTO security_mac (mac, isapproval) VALUES ('" + db.AddSlashes(s_mac) + "', 1)");
+                db.ExecuteNonQuerySilent("INSERT INTO security_time (user_code, isuse) VALUES (9105, 1)");
+                Assert.True(GMod.CheckSecurityAll(9105));
+            }
+            finally
+            {
+                foreach (string key in keys)
+                    GVar.ConfigDB.SetValue(key, false.ToString());
+                db.ExecuteNonQuerySilent("DELETE FROM security_time WHERE user_code = 1");
                 Clean();
             }
         }

@@ -151,5 +151,23 @@ namespace Garbenix.Tests
             }
             Assert.Equal("0", GVar.ConfigDB.GetValue("시스템차단사유", "", true));
         }
+
+        // Job: App.AppInitDb → AppDbPatch.CheckDBpatch reads the schema's 'main' version row: a database at the
+        // current version passes, GVar.DbVer/DbCurVer become its version, and the row and its history stay as
+        // they are. (A database without the row shows a MessageBox and fails: followed through the code.)
+        [Fact]
+        public void CheckDBpatch_passes_a_database_at_the_current_version_and_leaves_it_alone()
+        {
+            Database db = TestDb.Open();
+            string history = db.ExecuteScalar("SELECT COUNT(*) FROM db_version_history WHERE code = 'main'");
+            GVar.DbVer = null;
+            GVar.DbCurVer = null;
+
+            Assert.True(new AppDbPatch().CheckDBpatch(db));
+            Assert.Equal(AppDbPatch.LAST_DB_VER_NO.ToString(), GVar.DbCurVer);
+            Assert.Equal(GVar.DbCurVer, GVar.DbVer);
+            Assert.Equal(AppDbPatch.LAST_DB_VER_NO.ToString(), db.ExecuteScalar("SELECT ver FROM db_version WHERE code = 'main'"));
+            Assert.Equal(history, db.ExecuteScalar("SELECT COUNT(*) FROM db_version_history WHERE code = 'main'"));
+        }
     }
 }

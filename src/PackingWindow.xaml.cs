@@ -2387,6 +2387,7 @@ namespace Garbenix
                 // Lines with zero quantity count toward completion without being checked.
                 if (dQty == 0)
                 {
+                    check_count++;
                     continue;
                 }
 

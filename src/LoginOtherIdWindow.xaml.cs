@@ -76,6 +76,7 @@ namespace Garbenix
                 return ;
             }
 
+            int prevUserCode = GVar.LoginUser.UserCode;
             if (!IsLoginOk())
             {
                 MessageBox.Show(Properties.Resources.Str04131, Properties.Resources.Str04115);
@@ -83,8 +84,12 @@ namespace Garbenix
                 return;
             }
 
+            // IsLoginOk already loaded the new user: a refused login goes back to the user who was working.
             if (!GMod.CheckSecurityAll(GVar.LoginUser.UserCode))
+            {
+                GMod.LoadLoginoffice(prevUserCode);
                 return;
+            }
 
             GVar.ConnectMng.UpdateLoginInfo();
 

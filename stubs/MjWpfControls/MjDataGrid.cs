@@ -237,7 +237,7 @@ namespace MjWpfControls
         }
 
         /// <summary>엑셀 파일 쓰기 (NPOI).</summary>
-        public void WriteExcel(string _path, bool _isXls, bool _isAllowPrinting, bool _isMergeCells, DataTable _productImages)
+        private void WriteExcel(string _path, bool _isXls, bool _isAllowPrinting, bool _isMergeCells, DataTable _productImages)
         {
             List<GridColumn> cols = VisibleColumns();
             IWorkbook book = _isXls ? (IWorkbook)new HSSFWorkbook() : new XSSFWorkbook();

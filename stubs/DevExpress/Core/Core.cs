@@ -86,11 +86,6 @@ namespace DevExpress.Xpf.Core
         {
             _obj.SetValue(ThemeNameProperty, _themeName);
         }
-
-        public static string GetThemeName(DependencyObject _obj)
-        {
-            return (string)_obj.GetValue(ThemeNameProperty);
-        }
     }
 
     public enum TabContentCacheMode

@@ -87,20 +87,17 @@ namespace DevExpress.Xpf.Grid
         private readonly GridControl m_grid;
         private readonly object m_row;
 
-        public GridColumnDataEventArgs(GridControl _grid, GridColumn _column, object _row, int _listSourceRowIndex, bool _isGetData, object _value)
+        public GridColumnDataEventArgs(GridControl _grid, GridColumn _column, object _row, bool _isGetData, object _value)
         {
             m_grid = _grid;
             m_row = _row;
             Column = _column;
-            ListSourceRowIndex = _listSourceRowIndex;
             IsGetData = _isGetData;
             Value = _value;
         }
 
         public GridColumn Column { get; private set; }
-        public int ListSourceRowIndex { get; private set; }
         public bool IsGetData { get; private set; }
-        public bool IsSetData { get { return !IsGetData; } }
         public object Value { get; set; }
 
         /// <summary>같은 행의 다른 자료 필드 값.</summary>

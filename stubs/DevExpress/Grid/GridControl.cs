@@ -165,7 +165,7 @@ namespace DevExpress.Xpf.Grid
         internal object GetColumnValue(object _row, GridColumn _column)
         {
             if (!_column.IsUnbound) return GetFieldValue(_row, _column.FieldName);
-            GridColumnDataEventArgs e = new GridColumnDataEventArgs(this, _column, _row, GetListIndex(_row), true, null);
+            GridColumnDataEventArgs e = new GridColumnDataEventArgs(this, _column, _row, true, null);
             if (CustomUnboundColumnData != null) CustomUnboundColumnData(this, e);
             return e.Value;
         }

@@ -11,8 +11,16 @@ using Xunit;
 namespace Garbenix.Tests
 {
     /// <summary>Rules of the public helpers no screen calls yet (GMod, MathUtil, modNetWork).</summary>
-    public class HelperRulesTests
+    public class HelperRulesTests : IDisposable
     {
+        // Two tests set the culture; it is put back after each test.
+        private readonly CultureInfo m_culture = CultureInfo.CurrentCulture;
+
+        public void Dispose()
+        {
+            CultureInfo.CurrentCulture = m_culture;
+        }
+
         /// <summary>The PC options (GVar.ConfigPC) with box/bowl management set, kept in a PC config file.</summary>
         private static void UseBoxAndBowl(bool _box, bool _bowl)
         {

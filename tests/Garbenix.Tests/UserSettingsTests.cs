@@ -101,11 +101,13 @@ namespace Garbenix.Tests
             string mac = db.AddSlashes(GVar.MyPC.MacAddress);
             string todayRow = where + " AND wifi_mac = '" + mac + "-" + DateTime.Today.ToString("yyMMdd") + "'";
             db.ExecuteNonQuerySilent("DELETE FROM androidsettings WHERE " + where);
-            Settings.Default.Save();   // the backup reads this user's user.config file
+            // The backup reads this user's user.config file: the login windows have assigned and saved theirs by then.
+            string login1 = Settings.Default.Login1ID;
+            Settings.Default.Login1ID = login1;
+            Settings.Default.Save();
 
             SettingsBackupManager mgr = new SettingsBackupManager(db);
             string color = Settings.Default.MainWindowBackgroundColor;
-            string login1 = Settings.Default.Login1ID;
             try
             {
                 // No backup yet: one is written though nothing changed; it holds the zipped user.config.

@@ -30,7 +30,6 @@ namespace MjWpfControls
         [Flags]
         public enum MjDataGridStyle
         {
-            None = 0,
             /// <summary>편집 중 IME 입력</summary>
             ImlsMode = 1,
             /// <summary>자동 필터</summary>

@@ -1,5 +1,5 @@
-// Stand-in for the vendor's web API (PLAN §2): a small HTTP server on 127.0.0.1 for the URLs that
-// ServerAddressUtil, NetUtil, App.BugVerCheck and LicenseInfo call.
+// Stand-in for the vendor's web API, which is not to be had: a small HTTP server on 127.0.0.1 for the
+// URLs that ServerAddressUtil, NetUtil, App.BugVerCheck and LicenseInfo call. Every licence request is refused.
 //   /serverinfo/server-address-checker.php      GET  ?ver=&user=  → {"success":..,"data":{ver, servers}}
 //   [/was_login]/api/get_bug_ver_check.php      POST appcode, appver → "1" (listed bug version) or "0"
 //   [/was_login]/login/cs_login_v3*.php,

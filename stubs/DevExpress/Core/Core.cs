@@ -90,7 +90,6 @@ namespace DevExpress.Xpf.Core
 
     public enum TabContentCacheMode
     {
-        None,
         CacheAllTabs
     }
 }

@@ -20,8 +20,6 @@ namespace DevExpress.Xpf.Docking.Base
         public ItemCancelEventArgs(BaseLayoutItem _item) : base(_item)
         {
         }
-
-        public bool Cancel { get; set; }
     }
 
     public class DockItemActivatedEventArgs : ItemEventArgs

@@ -33,6 +33,7 @@ namespace DevExpress.Xpf.Docking
                 if (m_layoutRoot != null) m_layoutRoot.Manager = null;
                 m_layoutRoot = value;
                 if (m_layoutRoot != null) m_layoutRoot.Manager = this;
+                if (m_layoutRoot != null) m_layoutRoot.IsActive = DockController.ActiveItem == null;
                 Child = m_layoutRoot;
             }
         }
@@ -78,16 +79,15 @@ namespace DevExpress.Xpf.Docking
             SetActive(oldItem, false);
             ActiveItem = _item;
             SetActive(_item, true);
+            UpdateRootActive();
             m_manager.RaiseDockItemActivated(new DockItemActivatedEventArgs(_item, oldItem));
         }
 
-        /// <summary>DockItemClosing 에서 취소되면 false.</summary>
+        /// <summary>배치에 없는 항목이면 false.</summary>
         public bool Close(BaseLayoutItem _item)
         {
             if (_item == null || _item.Parent == null) return false;
-            ItemCancelEventArgs args = new ItemCancelEventArgs(_item);
-            m_manager.RaiseDockItemClosing(args);
-            if (args.Cancel) return false;
+            m_manager.RaiseDockItemClosing(new ItemCancelEventArgs(_item));
 
             LayoutGroup group = _item.Parent;
             bool wasActive = (ActiveItem == _item);
@@ -95,6 +95,7 @@ namespace DevExpress.Xpf.Docking
             {
                 SetActive(_item, false);
                 ActiveItem = null;
+                UpdateRootActive();
             }
             group.Remove(_item);
             m_manager.DecomposedItems.Add(_item);
@@ -122,15 +123,25 @@ namespace DevExpress.Xpf.Docking
                 item.IsActive = _active;
             }
         }
+
+        /// <summary>LayoutRoot 는 활성 탭이 없을 때 (빈 바탕) 활성이다.</summary>
+        private void UpdateRootActive()
+        {
+            if (m_manager.LayoutRoot != null) m_manager.LayoutRoot.IsActive = ActiveItem == null;
+        }
     }
 
     public static class DockLayoutManagerExtension
     {
-        /// <summary>LayoutRoot 아래 모든 항목 (트리 순서).</summary>
+        /// <summary>LayoutRoot 와 그 아래 모든 항목 (트리 순서).</summary>
         public static BaseLayoutItem[] GetItems(this DockLayoutManager _manager)
         {
             List<BaseLayoutItem> list = new List<BaseLayoutItem>();
-            if (_manager.LayoutRoot != null) _manager.LayoutRoot.CollectItems(list);
+            if (_manager.LayoutRoot != null)
+            {
+                list.Add(_manager.LayoutRoot);
+                _manager.LayoutRoot.CollectItems(list);
+            }
             return list.ToArray();
         }
 

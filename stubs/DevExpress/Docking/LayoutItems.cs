@@ -15,7 +15,6 @@ namespace DevExpress.Xpf.Docking
 {
     public enum ClosePageButtonShowMode
     {
-        Default,
         InAllTabPageHeaders
     }
 
@@ -142,12 +141,12 @@ namespace DevExpress.Xpf.Docking
 
         public TabContentCacheMode TabContentCacheMode { get; set; }
 
+        /// <summary>탭마다 닫기 단추를 둔다 (프로그램이 쓰는 유일한 방식).</summary>
         public ClosePageButtonShowMode ClosePageButtonShowMode { get; set; }
 
         public int SelectedTabIndex
         {
             get { return m_tabs.SelectedIndex; }
-            set { m_tabs.SelectedIndex = value; }
         }
 
         internal override void OnItemInserted(int _index, BaseLayoutItem _item)
@@ -174,8 +173,6 @@ namespace DevExpress.Xpf.Docking
         {
             TextBlock caption = new TextBlock() { VerticalAlignment = VerticalAlignment.Center };
             caption.SetBinding(TextBlock.TextProperty, new Binding("Caption") { Source = _item });
-            if (ClosePageButtonShowMode != ClosePageButtonShowMode.InAllTabPageHeaders) return caption;
-
             StackPanel header = new StackPanel() { Orientation = Orientation.Horizontal };
             header.Children.Add(caption);
             Button btnClose = new Button()

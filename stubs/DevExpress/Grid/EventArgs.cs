@@ -9,7 +9,6 @@ namespace DevExpress.Xpf.Grid
     public enum MultiSelectMode
     {
         None,
-        Row,
         MultipleRow
     }
 
@@ -21,15 +20,12 @@ namespace DevExpress.Xpf.Grid
 
     public class RowDoubleClickEventArgs : EventArgs
     {
-        public RowDoubleClickEventArgs(MouseButton _changedButton, int _rowHandle)
+        public RowDoubleClickEventArgs(MouseButton _changedButton)
         {
             ChangedButton = _changedButton;
-            RowHandle = _rowHandle;
         }
 
         public MouseButton ChangedButton { get; private set; }
-        public int RowHandle { get; private set; }
-        public bool Handled { get; set; }
     }
 
     public class CellValueChangedEventArgs : EventArgs
@@ -52,33 +48,27 @@ namespace DevExpress.Xpf.Grid
 
     public class EditorEventArgs : EventArgs
     {
-        public EditorEventArgs(int _rowHandle, object _row, GridColumn _column, TextBox _editor)
+        public EditorEventArgs(object _row, TextBox _editor)
         {
-            RowHandle = _rowHandle;
             Row = _row;
-            Column = _column;
             Editor = _editor;
         }
 
-        public int RowHandle { get; private set; }
         public object Row { get; private set; }
-        public GridColumn Column { get; private set; }
         public TextBox Editor { get; private set; }
     }
 
     public class CustomColumnDisplayTextEventArgs : EventArgs
     {
-        public CustomColumnDisplayTextEventArgs(GridColumn _column, object _row, object _value, string _displayText)
+        public CustomColumnDisplayTextEventArgs(GridColumn _column, object _row, string _displayText)
         {
             Column = _column;
             Row = _row;
-            Value = _value;
             DisplayText = _displayText;
         }
 
         public GridColumn Column { get; private set; }
         public object Row { get; private set; }
-        public object Value { get; private set; }
         public string DisplayText { get; set; }
     }
 

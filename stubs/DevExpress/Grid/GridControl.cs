@@ -76,7 +76,7 @@ namespace DevExpress.Xpf.Grid
             set
             {
                 m_itemsSource = value;
-                if (m_view != null) m_view.SetItemsSource(value as IEnumerable);
+                if (m_view != null) m_view.SetItemsSource(value);
                 ApplyGrouping();
             }
         }
@@ -179,7 +179,7 @@ namespace DevExpress.Xpf.Grid
             else text = value.ToString();
             if (m_customColumnDisplayText != null)
             {
-                CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(_column, _row, value, text);
+                CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(_column, _row, text);
                 m_customColumnDisplayText(this, e);
                 text = e.DisplayText;
             }
@@ -212,7 +212,6 @@ namespace DevExpress.Xpf.Grid
 
         public object SelectedItem
         {
-            get { return Presenter == null ? null : Presenter.SelectedItem; }
             set { if (Presenter != null) Presenter.SelectedItem = value; }
         }
 

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
@@ -119,7 +120,7 @@ namespace DevExpress.Xpf.Grid
         {
             DataControl = _grid;
             ApplySelectionMode();
-            SetItemsSource(_grid.ItemsSource as IEnumerable);
+            SetItemsSource(_grid.ItemsSource);
             RebuildColumns();
         }
 
@@ -129,10 +130,12 @@ namespace DevExpress.Xpf.Grid
             m_grid.ItemsSource = null;
         }
 
-        internal void SetItemsSource(IEnumerable _source)
+        /// <summary>DataTable 같은 IListSource 는 그 목록(DataView)을 보여준다.</summary>
+        internal void SetItemsSource(object _source)
         {
             m_activeEditor = null;
-            m_grid.ItemsSource = _source;
+            IListSource listSource = _source as IListSource;
+            m_grid.ItemsSource = listSource != null ? listSource.GetList() : _source as IEnumerable;
         }
 
         internal void ApplySelectionMode()
@@ -218,10 +221,10 @@ namespace DevExpress.Xpf.Grid
         {
             DataGridRow row = ItemsControl.ContainerFromElement(m_grid, e.OriginalSource as DependencyObject) as DataGridRow;
             if (row == null || DataControl == null) return;
-            OnRowDoubleClick(e, DataControl.GetRowHandle(row.Item));
+            OnRowDoubleClick(e);
         }
 
-        internal virtual void OnRowDoubleClick(MouseButtonEventArgs _e, int _rowHandle)
+        internal virtual void OnRowDoubleClick(MouseButtonEventArgs _e)
         {
         }
 
@@ -232,7 +235,7 @@ namespace DevExpress.Xpf.Grid
             m_activeEditor = e.EditingElement as TextBox;
             object row = e.Row.Item;
             m_editOldValue = DataControl.GetColumnValue(row, col);
-            OnShownEditor(new EditorEventArgs(DataControl.GetRowHandle(row), row, col, m_activeEditor));
+            OnShownEditor(new EditorEventArgs(row, m_activeEditor));
         }
 
         internal virtual void OnShownEditor(EditorEventArgs _e)
@@ -334,7 +337,6 @@ namespace DevExpress.Xpf.Grid
         public GridColumn FocusedColumn
         {
             get { return CurrentGridColumn; }
-            set { CurrentGridColumn = value; }
         }
 
         /// <summary>행마다 선택 체크 상자 열을 보여줄지.</summary>
@@ -377,9 +379,9 @@ namespace DevExpress.Xpf.Grid
             });
         }
 
-        internal override void OnRowDoubleClick(MouseButtonEventArgs _e, int _rowHandle)
+        internal override void OnRowDoubleClick(MouseButtonEventArgs _e)
         {
-            if (RowDoubleClick != null) RowDoubleClick(this, new RowDoubleClickEventArgs(_e.ChangedButton, _rowHandle));
+            if (RowDoubleClick != null) RowDoubleClick(this, new RowDoubleClickEventArgs(_e.ChangedButton));
         }
 
         internal override void OnShownEditor(EditorEventArgs _e)

@@ -83,15 +83,24 @@ namespace MjLib.DB
 
         #region 연결
 
+        /// <summary>
+        /// DB 연결. 실패하면 오류창 없이 로그만 남긴다.
+        /// </summary>
         public bool OpenDB(string _host, string _dbName, string _user, string _passwd)
         {
-            return OpenDB(_host, _dbName, _user, _passwd, string.Empty);
+            return Open(_host, _dbName, _user, _passwd, string.Empty, false);
         }
 
         /// <summary>
-        /// DB 연결. _addConnString 은 연결문자열 뒤에 덧붙는다 (예: ";allow user variables=true;")
+        /// DB 연결. _addConnString 은 연결문자열 뒤에 덧붙는다 (예: ";allow user variables=true;").
+        /// 실패하면 연결 오류를 오류창으로 알린다.
         /// </summary>
         public bool OpenDB(string _host, string _dbName, string _user, string _passwd, string _addConnString)
+        {
+            return Open(_host, _dbName, _user, _passwd, _addConnString, true);
+        }
+
+        private bool Open(string _host, string _dbName, string _user, string _passwd, string _addConnString, bool _isShowErrMsg)
         {
             CloseDB(false);
 
@@ -106,10 +115,16 @@ namespace MjLib.DB
             catch (Exception ex)
             {
                 WriteLog("#[OPEN ERROR] " + ex.Message);
+                if (_isShowErrMsg) ShowOpenError(ex.Message, DbHost);
                 return false;
             }
 
-            if (!Connect()) return false;
+            string err;
+            if (!Connect(out err))
+            {
+                if (_isShowErrMsg) ShowOpenError(err, DbHost);
+                return false;
+            }
 
             RaiseDbOpend(0);
             return true;
@@ -152,8 +167,9 @@ namespace MjLib.DB
             }
         }
 
-        private bool Connect()
+        private bool Connect(out string _err)
         {
+            _err = string.Empty;
             lock (m_lock)
             {
                 DbConnection conn = null;
@@ -171,6 +187,7 @@ namespace MjLib.DB
                 {
                     if (conn != null) conn.Dispose();
                     m_conn = null;
+                    _err = ex.Message;
                     WriteLog("#[OPEN ERROR] " + ex.Message);
                     return false;
                 }
@@ -193,7 +210,8 @@ namespace MjLib.DB
                     catch (Exception) { }
                     m_conn = null;
                 }
-                if (!Connect()) return false;
+                string err;
+                if (!Connect(out err)) return false;
             }
 
             RaiseDbOpend(oldID);
@@ -462,6 +480,15 @@ namespace MjLib.DB
         private static void ShowSqlError(string _err, string _sql)
         {
             MsgBox.ShowError(_err + "\n\n" + _sql, "SQL Error");
+        }
+
+        /// <summary>
+        /// 연결 실패를 사용자에게 알린다. WPF 형식은 이 메서드 안에서만 쓴다.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ShowOpenError(string _err, string _host)
+        {
+            MsgBox.ShowError(_err + "\n\n" + _host, "DB Connection Error");
         }
 
         private int NonQuery(string _sql, bool _isShowErrMsg, object[] _params = null)

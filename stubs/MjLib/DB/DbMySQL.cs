@@ -70,17 +70,19 @@ namespace MjLib.DB
         /// <summary>
         /// 같은 DB 사용자로 서버에 붙어 있는 연결 수.
         /// _maxSleepSeconds 가 0보다 크면 그보다 오래 쉬고 있는(Sleep) 연결은 세지 않는다.
-        /// _isIncludeMe 가 false 면 이 연결은 세지 않는다. 실패하면 -1.
+        /// _isIncludeMe 가 false 면 이 연결은 세지 않는다.
+        /// 세지 못하면 int.MaxValue: 자리가 남지 않은 것으로 보아 어떤 접속 허용 수로도 통과하지 않는다.
         /// </summary>
         public int GetConnectUsersCount(int _maxSleepSeconds, bool _isIncludeMe)
         {
-            StringBuilder where = new StringBuilder();
-            where.AppendFormat("`USER` = '{0}'", AddSlashes(DbUser));
+            StringBuilder sql = new StringBuilder("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE `USER` = @p0");
             if (_maxSleepSeconds > 0)
-                where.AppendFormat(" AND NOT (`COMMAND` = 'Sleep' AND `TIME` > {0})", _maxSleepSeconds);
+                sql.Append(" AND NOT (`COMMAND` = 'Sleep' AND `TIME` > @p1)");
             if (!_isIncludeMe)
-                where.AppendFormat(" AND `ID` <> {0}", GetConnectionID());
-            return GetRowCount("information_schema.PROCESSLIST", where.ToString(), false);
+                sql.Append(" AND `ID` <> @p2");
+            DataTable dt = GetDataTable(sql.ToString(), false, true, DbUser, _maxSleepSeconds, GetConnectionID());
+            if (dt == null || dt.Rows.Count == 0) return int.MaxValue;
+            return Convert.ToInt32(dt.Rows[0][0], CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -93,12 +95,12 @@ namespace MjLib.DB
 
             StringBuilder sql = new StringBuilder();
             sql.Append("SELECT `ID` FROM information_schema.PROCESSLIST");
-            sql.AppendFormat(" WHERE `USER` = '{0}' AND `COMMAND` = 'Sleep' AND `TIME` >= {1}", AddSlashes(DbUser), Math.Max(0, _sleepSeconds));
+            sql.Append(" WHERE `USER` = @p0 AND `COMMAND` = 'Sleep' AND `TIME` >= @p1");
             if (_isExceptMe)
-                sql.AppendFormat(" AND `ID` <> {0}", GetConnectionID());
-            sql.AppendFormat(" ORDER BY `TIME` DESC LIMIT {0}", _maxKill);
+                sql.Append(" AND `ID` <> @p2");
+            sql.Append(" ORDER BY `TIME` DESC LIMIT @p3");
 
-            DataTable dt = GetDataTable(sql.ToString(), false);
+            DataTable dt = GetDataTable(sql.ToString(), false, true, DbUser, Math.Max(0, _sleepSeconds), GetConnectionID(), _maxKill);
             if (dt == null) return 0;
 
             int killed = 0;
@@ -106,7 +108,7 @@ namespace MjLib.DB
             {
                 long id = Convert.ToInt64(row[0], CultureInfo.InvariantCulture);
                 // 그 사이 끊긴 연결이면 KILL 이 실패한다: 센 수에 넣지 않는다.
-                if (ExecuteNonQuerySilent("KILL " + id.ToString(CultureInfo.InvariantCulture)) >= 0) killed++;
+                if (ExecuteNonQuerySilent("KILL @p0", id) >= 0) killed++;
             }
             if (killed > 0) MsgLogWrite(string.Format("#[KILL] {0} sleep connection(s) over {1}s", killed, _sleepSeconds));
             return killed;

@@ -13,7 +13,7 @@ namespace Garbenix
 {
     /// <summary>
     /// LoginFirstWindow.xaml에 대한 상호 작용 논리 (업체 인증, 1차 로그인)
-    /// 응답 ";key=value;" 항목: id, name, edate, demo, usernum, sleeptime, maxdb, curdb, imgid, dbip, dbname, opt, reglogin
+    /// 응답 ";key=value;" 항목: id, name, edate, demo, usernum, sleeptime, maxdb, curdb, imgid, dbip, dbname, opt
     /// </summary>
     public partial class LoginFirstWindow : Window
     {
@@ -64,7 +64,7 @@ namespace Garbenix
                 return;
             }
 
-            // 정품 인증 (실패시 NetUtil이 예비 서버, 저장된 성공 응답 순으로 처리)
+            // 정품 인증 (첫 서버가 응답하지 않으면 NetUtil이 저장된 성공 응답을 남은 횟수 안에서 쓰고, 없으면 예비 서버들에 묻는다)
             string url = "http://" + GVar.WAS_RALNETIA_URL + "/login/cs_login_v3.php";
             string param = string.Format("&id={0}&passwd={1}&appcode={2}&appver={3}",
                 Uri.EscapeDataString(id), Uri.EscapeDataString(txtPassword.Password), GVar.APP_CODE.ToString().PadLeft(3, '0'), GVar.AppVer);
@@ -111,7 +111,7 @@ namespace Garbenix
                 return;
             }
 
-            LoginWindow wndLogin = new LoginWindow(NetUtil.WebResultParseData(reply, "reglogin") == "1");
+            LoginWindow wndLogin = new LoginWindow();
             wndLogin.Show(); Close();
         }
 

@@ -1568,6 +1568,12 @@ namespace Garbenix
             {
                 CheckSchedules();
             }
+
+            // 시작화면 (옵션 시스템 › 시작과 종료): 권한으로 숨긴 메뉴는 MenuClickByName 이 건너뛴다.
+            foreach (string menuName in GVar.ConfigPC.GetValue("프로그램시작화면_천년패킹", "mnuPackingWindow").Split(';'))
+            {
+                if (menuName != string.Empty) MenuClickByName(menuName);
+            }
         }
         public bool DoWindowClosing()
         {

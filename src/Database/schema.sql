@@ -12,8 +12,8 @@
 -- (see there).
 --
 -- State: db_version 'main' is at AppDbPatch.LAST_DB_VER_NO (97, "24.04.24"). The 'auth', 'bank'
--- and 't_<culture>' rows are absent, so AuthorityPatch, BankAccountLinkPatch and TranslationPatch
--- start from version 0 and create them.
+-- and 't_<culture>' rows are absent, so AuthorityPatch and BankAccountLinkPatch (at start) and
+-- TranslationPatch (when the language is changed in LoginWindow) start from version 0 and create them.
 --
 -- Loading this file twice is harmless: CREATE TABLE IF NOT EXISTS and INSERT IGNORE.
 --

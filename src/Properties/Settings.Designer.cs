@@ -540,7 +540,7 @@ namespace Garbenix.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://203.0.113.10/serverinfo/server-address-checker.php")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1/serverinfo/server-address-checker.php")]
         public string ServerListURL {
             get {
                 return ((string)(this["ServerListURL"]));

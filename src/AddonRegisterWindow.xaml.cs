@@ -9,7 +9,8 @@ namespace Garbenix
     public partial class AddonRegisterWindow : Window
     {
         int m_tryCount = 0;
-        // 추가기능 목록: Options.LoadAllOptions가 읽는 addon_ 키와, 그 키에 저장되어야 켜지는 등록번호
+        // 추가기능 목록: Options.LoadAllOptions가 읽는 addon_ 키와, 그 키에 저장되어야 켜지는 등록번호.
+        // IsCustom: 한 고객사 전용 개발 (…주문개발, 고객사 이름의 추가기능)
         List<AddonItem> m_addonItemsAll = new List<AddonItem>()
         {
             new AddonItem { Text = "세트관리", KeyName = "addon_세트관리", RegNum = "652852" },
@@ -23,9 +24,9 @@ namespace Garbenix
             new AddonItem { Text = "생산관리(대일CST)", KeyName = "addon_생산관리(대일CST)", RegNum = "200622" },
             new AddonItem { Text = "축산물관리", KeyName = "addon_축산물관리", RegNum = "200623" },
             new AddonItem { Text = "자동발주", KeyName = "addon_자동발주", RegNum = "814787" },
-            new AddonItem { Text = "피플앤피쉬", KeyName = "addon_피플앤피쉬", RegNum = "138396" },
-            new AddonItem { Text = "대성활어", KeyName = "addon_대성활어", RegNum = "138497" },
-            new AddonItem { Text = "툴스마트", KeyName = "addon_툴스마트", RegNum = "138598" },
+            new AddonItem { Text = "피플앤피쉬", KeyName = "addon_피플앤피쉬", RegNum = "138396", IsCustom = true },
+            new AddonItem { Text = "대성활어", KeyName = "addon_대성활어", RegNum = "138497", IsCustom = true },
+            new AddonItem { Text = "툴스마트", KeyName = "addon_툴스마트", RegNum = "138598", IsCustom = true },
             new AddonItem { Text = "사용자로그기록", KeyName = "addon_사용자로그기록", RegNum = "214778" },
             new AddonItem { Text = "신용카드자동정산", KeyName = "addon_신용카드자동정산", RegNum = "792849" },
             new AddonItem { Text = "PDA-R 전자서명", KeyName = "addon_PDA-R 전자서명", RegNum = "231857" },
@@ -39,9 +40,9 @@ namespace Garbenix
             new AddonItem { Text = "총판관리옵션", KeyName = "addon_총판관리옵션", RegNum = "190426" },
             new AddonItem { Text = "제조관리옵션", KeyName = "addon_제조관리옵션", RegNum = "200611" },
             new AddonItem { Text = "CID(센트릭스)", KeyName = "addon_CID(센트릭스)", RegNum = "300200" },
-            new AddonItem { Text = "무토주문개발", KeyName = "addon_무토주문개발", RegNum = "200413" },
-            new AddonItem { Text = "푸드랩주문개발", KeyName = "addon_푸드랩주문개발", RegNum = "201527" },
-            new AddonItem { Text = "현동주문개발", KeyName = "addon_현동주문개발", RegNum = "200702" },
+            new AddonItem { Text = "무토주문개발", KeyName = "addon_무토주문개발", RegNum = "200413", IsCustom = true },
+            new AddonItem { Text = "푸드랩주문개발", KeyName = "addon_푸드랩주문개발", RegNum = "201527", IsCustom = true },
+            new AddonItem { Text = "현동주문개발", KeyName = "addon_현동주문개발", RegNum = "200702", IsCustom = true },
             new AddonItem { Text = "고도몰5연동", KeyName = "addon_고도몰5연동", RegNum = "900429" },
             new AddonItem { Text = "카페24연동", KeyName = "addon_카페24연동", RegNum = "519021" },
             new AddonItem { Text = "카페24 주문확인", KeyName = "addon_카페24연동", RegNum = "785599" },
@@ -57,8 +58,8 @@ namespace Garbenix
             new AddonItem { Text = "카드입금내역조회", KeyName = "addon_카드입금내역조회", RegNum = "210615" },
             new AddonItem { Text = "박스단가", KeyName = "addon_박스단가", RegNum = "210825" },
             new AddonItem { Text = "오프라인", KeyName = "addon_오프라인", RegNum = "211105" },
-            new AddonItem { Text = "향천주문개발", KeyName = "addon_향천주문개발", RegNum = "211004" },
-            new AddonItem { Text = "지얼주문개발", KeyName = "addon_지얼주문개발", RegNum = "211018" },
+            new AddonItem { Text = "향천주문개발", KeyName = "addon_향천주문개발", RegNum = "211004", IsCustom = true },
+            new AddonItem { Text = "지얼주문개발", KeyName = "addon_지얼주문개발", RegNum = "211018", IsCustom = true },
             new AddonItem { Text = "WMS관리옵션", KeyName = "addon_WMS관리옵션", RegNum = "202201" },
             new AddonItem { Text = "거래처복사", KeyName = "addon_거래처복사", RegNum = "220502" },
             new AddonItem { Text = "CJ택배연동", KeyName = "addon_CJ택배연동", RegNum = "220525" },
@@ -398,7 +399,7 @@ namespace Garbenix
             switch (item.KeyName)
             {
                 case "addon_제조관리옵션": DbUpdate_JejoManage(); break;
-                case "addon_생산관리(대일CST)": DBUpdate_Prod(); break;
+                case "addon_생산관리(대일CST)": DbUpdate_MakeLine(); DBUpdate_Prod(); break;
                 case "addon_오픈마켓Pro": DbUpdate_ShopLinker(); break;
                 case "addon_포인트관리": DbUpdate_PointIndex(); break;
                 case "addon_총판관리옵션": DbUpdate_OfficesDirector(); break;
@@ -425,6 +426,23 @@ namespace Garbenix
                 case "addon_축산물이력제": DbUpdate_Stockraising(); break;
                 case "addon_피플앤피쉬": DbUpdate_AddonPeoplefish(); break;
             }
+        }
+
+        /// <summary>
+        /// DBUpdate_Prod 가 가리키는 생산라인(makeline_m)과 기본 라인 1. 정의는 제조관리옵션 설치(DbUpdate_JejoManage)와 같다.
+        /// </summary>
+        private void DbUpdate_MakeLine()
+        {
+            GVar.Db.ExecuteNonQuery("CREATE TABLE IF NOT EXISTS `makeline_m` (`code` INT(11) NOT NULL AUTO_INCREMENT COMMENT '라인코드',"
+                + " `ocode` INT(11) NOT NULL DEFAULT '1' COMMENT '사업장코드', `name` VARCHAR(100) NOT NULL COMMENT '라인명',"
+                + " `sname` VARCHAR(100) NOT NULL COMMENT '라인명_약칭', `hidden` TINYINT(1) NOT NULL DEFAULT '0' COMMENT '자료종결',"
+                + " `remarks` VARCHAR(100) NOT NULL DEFAULT '' COMMENT '비고', `data_created` DATETIME NOT NULL COMMENT '자료등록일시',"
+                + " `data_creator` INT(11) NOT NULL DEFAULT '0' COMMENT '자료등록자',"
+                + " `data_updated` TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP COMMENT '자료수정일시',"
+                + " `data_updater` INT(11) NOT NULL DEFAULT '0' COMMENT '자료수정자', PRIMARY KEY(`code`))"
+                + " COMMENT = '생산라인' CHARSET = utf8 ENGINE = InnoDB");
+            GVar.Db.ExecuteNonQuery("INSERT IGNORE INTO makeline_m(code, name, sname, data_created, data_creator, data_updated, data_updater)"
+                + " VALUES (1, '(미지정)', '(미지정)', NOW(), 0, NOW(), 0)");
         }
 
         private bool DbUpdate_01()

@@ -1843,6 +1843,7 @@ namespace Garbenix
             m_bVideoProgressYn = false;
             m_bCheckProgressYn = false;
             m_bFilmStopYn = false;
+            m_bInspectionYn = false;
             imgFilm.Source = new BitmapImage(new System.Uri("/Images/패킹_촬영종료_32.png", System.UriKind.Relative));
 
             ((MjTextBox)this.txtSearchInvoice).Text = "";

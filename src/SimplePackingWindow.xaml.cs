@@ -59,7 +59,7 @@ namespace Garbenix
         private void Window_ContentRendered(object sender, EventArgs e)
         {
             // 패킹처리 화면과 같은 자료를 검수완료 처리하므로 그 화면의 권한을 따른다.
-            if (GVar.Auth.CheckAuth(nameof(PackingWindow), AuthorityType.VIEW_OR_USE, false, true, true) == false)
+            if (GVar.Auth.CheckAuth("PackingWindow", AuthorityType.VIEW_OR_USE, false, true, true) == false)
             {
                 this.Close();
                 return;
@@ -86,8 +86,11 @@ namespace Garbenix
             dataGrid1.MjSaveLayout();
 
             // 열 때 최소화한 메인화면을 되돌린다.
-            if (System.Windows.Application.Current.MainWindow is MainWindow mainWindow)
+            if (System.Windows.Application.Current.MainWindow != null)
+            {
+                MainWindow mainWindow = (MainWindow)System.Windows.Application.Current.MainWindow;
                 mainWindow.WindowState = WindowState.Maximized;
+            }
         }
 
         private void btnSetUp_Click(object sender, RoutedEventArgs e)
@@ -97,7 +100,10 @@ namespace Garbenix
             if (frm.ShowDialog() == true) InitFormConfig();
         }
 
-        private void btnClose_Click(object sender, RoutedEventArgs e) => Close();
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
 
         private void txtSearchInvoice_PreviewKeyDown(object sender, KeyEventArgs e)
         {
@@ -106,12 +112,20 @@ namespace Garbenix
 
             string sText = txtSearchInvoice.Text.Trim();
             txtSearchInvoice.Text = "";
+
+            // PackingWindow 와 같이 첫 '.' 앞부분만 쓴다 ("12345.1" → "12345").
+            int nIndex = sText.IndexOf('.');
+            if (nIndex != -1) sText = sText.Substring(0, nIndex);
+
             if (sText == "" || SystemBacode(sText)) return;
 
             if (m_bCheckProgressYn)
             {
                 // 진행중인 송장을 다시 스캔하면 검수완료, 다른 번호는 거절한다.
-                if (sText == m_Invoiceno) ProcEnd(true); else ShowStatus("송장번호를 잘못 입력하였습니다.", true);
+                if (sText == m_Invoiceno)
+                    ProcEnd(true);
+                else
+                    ShowStatus("송장번호를 잘못 입력하였습니다.", true);
                 return;
             }
 
@@ -160,7 +174,12 @@ namespace Garbenix
             Base_Initalization();
             m_Invoiceno = _sInvoice;
 
-            m_iSource = GVar.ConfigDB.AddonBramezaYn ? 3 : (Garbenix.Properties.Settings.Default.BasePackingType == 0) ? 0 : 1;
+            if (GVar.ConfigDB.AddonBramezaYn)
+                m_iSource = 3;
+            else if (Garbenix.Properties.Settings.Default.BasePackingType == 0)
+                m_iSource = 0;
+            else
+                m_iSource = 1;
 
             m_dtTable = GVar.Db.GetDataTable(GetSqlMain(), true, false, m_Invoiceno);
             if (m_iSource == 1 && m_dtTable != null && m_dtTable.Rows.Count == 0)
@@ -207,15 +226,30 @@ namespace Garbenix
         private string GetSqlMain()
         {
             // 박스문의주문서는 상품마스터의 이름을 쓰고, 상품코드 1 도 검수한다 (PackingWindow 와 같다).
-            string sName = (m_iSource == 0) ? "p.name" : "d.pname", sNorm = (m_iSource == 0) ? "p.norm" : "d.pnorm";
+            string sName = (m_iSource == 0) ? "p.name" : "d.pname";
+            string sNorm = (m_iSource == 0) ? "p.norm" : "d.pnorm";
             string sInsp = (m_iSource == 1 || m_iSource == 2) ? "d" : "m";
-            string sFrom = m_iSource switch
+            string sFrom;
+            string sWhere;
+            switch (m_iSource)
             {
-                0 => "zalletra_box_space_sale_m AS m INNER JOIN zalletra_box_space_sale_d AS d ON m.midx = d.midx",
-                3 => "brameza_sale_invoiceno_m AS m INNER JOIN brameza_sale_invoiceno_d AS d ON m.midx = d.midx",
-                _ => "sale_m AS m INNER JOIN sale_d AS d ON m.midx = d.midx",
-            };
-            string sWhere = (m_iSource == 2 ? "m.dealnum" : m_iSource == 1 ? "d.invoiceno_det_moto" : "m.invoiceno_det_moto") + " = @p0" + (m_iSource == 0 ? "" : " AND d.pcode <> 1");
+                case 0:
+                    sFrom = "zalletra_box_space_sale_m AS m INNER JOIN zalletra_box_space_sale_d AS d ON m.midx = d.midx";
+                    sWhere = "m.invoiceno_det_moto = @p0";
+                    break;
+                case 1:
+                    sFrom = "sale_m AS m INNER JOIN sale_d AS d ON m.midx = d.midx";
+                    sWhere = "d.invoiceno_det_moto = @p0 AND d.pcode <> 1";
+                    break;
+                case 2:
+                    sFrom = "sale_m AS m INNER JOIN sale_d AS d ON m.midx = d.midx";
+                    sWhere = "m.dealnum = @p0 AND d.pcode <> 1";
+                    break;
+                default:
+                    sFrom = "brameza_sale_invoiceno_m AS m INNER JOIN brameza_sale_invoiceno_d AS d ON m.midx = d.midx";
+                    sWhere = "m.invoiceno_det_moto = @p0 AND d.pcode <> 1";
+                    break;
+            }
 
             string sql = "SELECT IFNULL(c.code, p.code) AS pcode, IFNULL(c.name, " + sName + ") AS pname, IFNULL(c.norm, " + sNorm + ") AS pnorm";
             sql += ", IF(ps.child_qty IS NULL, d.qty, ROUND(d.qty * ps.child_qty)) AS qty, " + sInsp + ".inspection_type";
@@ -252,7 +286,11 @@ namespace Garbenix
             foreach (DataRow cRowP in dtProduct.Rows)
             {
                 int iType = Convert.ToInt32(cRowP["bcode_type"]);
-                double dAdd = (iType == 2) ? Num(cRowP["packqty"]) : (iType == 1) ? Num(cRowP["bowlpackqty"]) : 1;
+                double dAdd = 1;
+                if (iType == 2)
+                    dAdd = Num(cRowP["packqty"]);
+                else if (iType == 1)
+                    dAdd = Num(cRowP["bowlpackqty"]);
                 if (dAdd == 0) dAdd = 1;
 
                 foreach (DataRow cRowD in m_dtTable.Select("pcode = " + cRowP["code"].ToString()))
@@ -261,8 +299,16 @@ namespace Garbenix
                     double dCheck = Num(cRowD["qtycheck"]);
 
                     if (dQty <= 0) continue;
-                    if (dCheck >= dQty) { sMsg = "검수가 완료된 제품입니다."; continue; }
-                    if (dCheck + dAdd > dQty) { sMsg = "체크수량이 초과되었습니다."; continue; }
+                    if (dCheck >= dQty)
+                    {
+                        sMsg = "검수가 완료된 제품입니다.";
+                        continue;
+                    }
+                    if (dCheck + dAdd > dQty)
+                    {
+                        sMsg = "체크수량이 초과되었습니다.";
+                        continue;
+                    }
 
                     cRowD["qtycheck"] = dCheck + dAdd;
                     cRowD.AcceptChanges();
@@ -339,13 +385,22 @@ namespace Garbenix
         /// </summary>
         private void SetInspection(int _iType)
         {
-            string sql = m_iSource switch
+            string sql;
+            switch (m_iSource)
             {
-                0 => "UPDATE zalletra_box_space_sale_m AS a SET a.inspection_type = {0} WHERE a.invoiceno_det_moto = @p0",
-                2 => "UPDATE sale_d AS a INNER JOIN sale_m AS b ON a.midx = b.midx SET a.inspection_type = {0} WHERE b.dealnum = @p0",
-                3 => "UPDATE brameza_sale_invoiceno_m AS a SET a.inspection_type = {0}, a.inspection_date = " + (_iType == 1 ? "NOW()" : "NULL") + " WHERE a.invoiceno_det_moto = @p0",
-                _ => "UPDATE sale_d AS a SET a.inspection_type = {0} WHERE a.invoiceno_det_moto = @p0",
-            };
+                case 0:
+                    sql = "UPDATE zalletra_box_space_sale_m AS a SET a.inspection_type = {0} WHERE a.invoiceno_det_moto = @p0";
+                    break;
+                case 2:
+                    sql = "UPDATE sale_d AS a INNER JOIN sale_m AS b ON a.midx = b.midx SET a.inspection_type = {0} WHERE b.dealnum = @p0";
+                    break;
+                case 3:
+                    sql = "UPDATE brameza_sale_invoiceno_m AS a SET a.inspection_type = {0}, a.inspection_date = " + (_iType == 1 ? "NOW()" : "NULL") + " WHERE a.invoiceno_det_moto = @p0";
+                    break;
+                default:
+                    sql = "UPDATE sale_d AS a SET a.inspection_type = {0} WHERE a.invoiceno_det_moto = @p0";
+                    break;
+            }
 
             GVar.Db.ExecuteNonQuerySilent(string.Format(sql, _iType), m_Invoiceno);
         }

@@ -8,8 +8,8 @@
 --
 -- Left out on purpose, because code creates them itself and a CREATE without IF NOT EXISTS must
 -- still succeed: every table and column an add-on installer creates or adds, and the `link`
--- table of BankAccountLinkPatch. One exception: `makeline_m`, which DBUpdate_Prod needs beforehand
--- (see there).
+-- table of BankAccountLinkPatch. `makeline_m`, which DBUpdate_Prod needs beforehand, is created
+-- by AddonRegisterWindow.InstallAddonSchema just before that installer runs.
 --
 -- State: db_version 'main' is at AppDbPatch.LAST_DB_VER_NO (97, "24.04.24"). The 'auth', 'bank'
 -- and 't_<culture>' rows are absent, so AuthorityPatch and BankAccountLinkPatch (at start) and
@@ -421,24 +421,6 @@ CREATE TABLE IF NOT EXISTS `product_category3` (`code` INT(11) NOT NULL, `name` 
 CREATE TABLE IF NOT EXISTS `cashbook_accounts` (`code` INT(11) NOT NULL, `name` VARCHAR(50) NOT NULL DEFAULT '', `data_updated` TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP, PRIMARY KEY (`code`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `constrt` (`code` INT(11) NOT NULL, `const_name` VARCHAR(50) NOT NULL DEFAULT '', `data_updated` TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP, PRIMARY KEY (`code`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Production line. The production add-on installer (AddonRegisterWindow.8, DBUpdate_Prod) needs it
--- to exist before it runs (its makelist_m/makelist_d/makepacklist point at it) and never creates
--- it; the JejoManage installer creates the same table itself and only finds it already there.
--- Same columns as that installer's definition; row 1 is the default line_code.
-CREATE TABLE IF NOT EXISTS `makeline_m` (
-    `code` INT(11) NOT NULL AUTO_INCREMENT COMMENT '라인코드',
-    `ocode` INT(11) NOT NULL DEFAULT '1' COMMENT '사업장코드',
-    `name` VARCHAR(100) NOT NULL COMMENT '라인명',
-    `sname` VARCHAR(100) NOT NULL COMMENT '라인명_약칭',
-    `hidden` TINYINT(1) NOT NULL DEFAULT '0' COMMENT '자료종결',
-    `remarks` VARCHAR(100) NOT NULL DEFAULT '' COMMENT '비고',
-    `data_created` DATETIME NOT NULL COMMENT '자료등록일시',
-    `data_creator` INT(11) NOT NULL DEFAULT '0' COMMENT '자료등록자',
-    `data_updated` TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP COMMENT '자료수정일시',
-    `data_updater` INT(11) NOT NULL DEFAULT '0' COMMENT '자료수정자',
-    PRIMARY KEY (`code`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COMMENT='생산라인';
-
 -- ---------------------------------------------------------------------------------------------
 -- Schedules (MainWindow, TodaySchedulesWindow)
 -- ---------------------------------------------------------------------------------------------
@@ -508,12 +490,12 @@ CREATE TABLE IF NOT EXISTS `sale_d` (
     `consignee_addr_d` VARCHAR(200) NOT NULL DEFAULT '',
     `transport_msg` VARCHAR(200) NOT NULL DEFAULT '',
     `inspection_type` TINYINT(4) NOT NULL DEFAULT 0 COMMENT '0 not inspected, 1 inspected',
-    `data_ex` INT(11) NULL DEFAULT NULL,
+    `data_ex` VARCHAR(50) NULL DEFAULT NULL,
     `data_ex_stime` DATETIME NULL DEFAULT NULL,
     `data_ex_etime` DATETIME NULL DEFAULT NULL,
-    `data_cancel` INT(11) NULL DEFAULT NULL,
+    `data_cancel` VARCHAR(50) NULL DEFAULT NULL,
     `data_cancel_time` DATETIME NULL DEFAULT NULL,
-    `data_ex_up` INT(11) NULL DEFAULT NULL,
+    `data_ex_up` VARCHAR(50) NULL DEFAULT NULL,
     `data_ex_up_time` DATETIME NULL DEFAULT NULL,
     `data_created` DATETIME NULL DEFAULT NULL,
     `data_creator` INT(11) NOT NULL DEFAULT 0,
@@ -689,12 +671,12 @@ CREATE TABLE IF NOT EXISTS `zalletra_box_space_sale_m` (
     `consignee_addr_d` VARCHAR(200) NOT NULL DEFAULT '',
     `transport_msg` VARCHAR(200) NOT NULL DEFAULT '',
     `inspection_type` TINYINT(4) NOT NULL DEFAULT 0,
-    `data_ex` INT(11) NULL DEFAULT NULL,
+    `data_ex` VARCHAR(50) NULL DEFAULT NULL,
     `data_ex_stime` DATETIME NULL DEFAULT NULL,
     `data_ex_etime` DATETIME NULL DEFAULT NULL,
-    `data_cancel` INT(11) NULL DEFAULT NULL,
+    `data_cancel` VARCHAR(50) NULL DEFAULT NULL,
     `data_cancel_time` DATETIME NULL DEFAULT NULL,
-    `data_ex_up` INT(11) NULL DEFAULT NULL,
+    `data_ex_up` VARCHAR(50) NULL DEFAULT NULL,
     `data_ex_up_time` DATETIME NULL DEFAULT NULL,
     PRIMARY KEY (`midx`),
     KEY `idx_zalletra_box_space_sale_m__midx_sale` (`midx_sale`),
@@ -791,4 +773,3 @@ INSERT IGNORE INTO `employees` (`code`, `name`, `login_id`, `login_passwd`, `oco
     (0, '(미지정)', '', '', 1, 0, 0, NOW()),
     (1, '관리자', 'admin', 'e3b0c44298fc1c149afbf4c8996fb92427ae41e4649b934ca495991b7852b855', 1, 1, 0, NOW());
 
-INSERT IGNORE INTO `makeline_m` (`code`, `name`, `sname`, `data_created`, `data_creator`, `data_updater`) VALUES (1, '(미지정)', '(미지정)', NOW(), 0, 0);

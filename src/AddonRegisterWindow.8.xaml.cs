@@ -428,12 +428,12 @@ namespace Garbenix
 
             // Only the part after this check is guarded. Everything above it runs unconditionally,
             // so it assumes none of those tables and none of the new product_m columns exist yet;
-            // the server rejects CREATE TABLE for a table that already exists. When a table named
-            // bomlist is found, the method returns here. It then skips bomlist_seq, bomlist,
+            // the server rejects CREATE TABLE for a table that already exists. When this database
+            // has a table named bomlist, the method returns here. It then skips bomlist_seq, bomlist,
             // makelist_m, makelist_d, bomlist_link, the packing tables, the storehouses column and
             // every UpdateAuthorityItem call below.
             string strSql1 = "";
-            strSql1 = " SELECT COUNT(*) FROM information_schema.`TABLES` WHERE TABLE_NAME ='bomlist' ";
+            strSql1 = " SELECT COUNT(*) FROM information_schema.`TABLES` WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME ='bomlist' ";
             System.Data.DataTable dtTemp0 = GVar.Db.GetDataTable(strSql1, true, false);                             // DataTable 가져오기                                
             // COUNT(*) comes back as a single row with a single column. Any count other than 0
             // takes the early return.

@@ -754,7 +754,7 @@ namespace Garbenix {
             strSql += @" CONSTRAINT `fk_bomlist_yeo_link__ccode` FOREIGN KEY(`ord_ccode`) REFERENCES `customers` (`code`) ON UPDATE CASCADE ON DELETE CASCADE,";
             strSql += @" CONSTRAINT `fk_bomlist_yeo_link__mft_code` FOREIGN KEY(`mft_code`) REFERENCES `mft_process_m` (`code`) ON UPDATE CASCADE ON DELETE CASCADE,";
             strSql += @" CONSTRAINT `fk_bomlist_yeo_link__pcode` FOREIGN KEY(`pcode`) REFERENCES `product_m` (`code`) ON UPDATE CASCADE ON DELETE CASCADE,";
-            strSql += @" CONSTRAINT `fk_bomlist_yeo_link__seq` FOREIGN KEY(`seq`) REFERENCES `bomlist_seq` (`code`) ON UPDATE CASCADE ON DELETE CASCADE";
+            strSql += @" CONSTRAINT `fk_bomlist_yeo_link__seq` FOREIGN KEY(`seq`) REFERENCES `bomlist_yeo_seq` (`code`) ON UPDATE CASCADE ON DELETE CASCADE";
             strSql += @" )";
             strSql += @" COMMENT = '역BOM리스트 추가정보'";
             strSql += @" CHARSET = utf8";

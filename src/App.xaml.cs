@@ -22,6 +22,8 @@ namespace Garbenix
     {
         private Mutex _mtx;
         private Mutex _mtx2;
+        [ThreadStatic]
+        private static bool _inFirstChanceLog;
 
         /// <summary>
         /// Startup steps run in order: repair or upgrade settings, single-instance lock, server
@@ -109,6 +111,9 @@ namespace Garbenix
                 //예기치 못한 오류처리 핸들러
                 AppDomain.CurrentDomain.FirstChanceException += (error, senders) =>
                 {
+                    if (_inFirstChanceLog)
+                        return;
+                    _inFirstChanceLog = true;
                     System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
                     sb.AppendLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));
@@ -123,16 +128,18 @@ namespace Garbenix
 
                     //파일 저장
                     string sFilePath = AppDomain.CurrentDomain.BaseDirectory + @"UnHandledException";
-                    if (!System.IO.Directory.Exists(sFilePath))
-                        System.IO.Directory.CreateDirectory(sFilePath);
                     // The file name has one-second resolution plus the thread id. Exceptions on
                     // the same thread within the same second append to one file.
                     string sFileName = sFilePath + @"\" + DateTime.Now.ToString("yyyyMMdd_HHmmss(")
                         + Thread.CurrentThread.ManagedThreadId.ToString()
                         + @")_logFile.txt";
                     try {
+                        if (!System.IO.Directory.Exists(sFilePath))
+                            System.IO.Directory.CreateDirectory(sFilePath);
                         System.IO.File.AppendAllText(sFileName, sb.ToString());
                     } catch (Exception) {
+                    } finally {
+                        _inFirstChanceLog = false;
                     }
                 };
             }

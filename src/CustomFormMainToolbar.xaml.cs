@@ -593,9 +593,10 @@ namespace Garbenix
             foreach(ListBoxItem item in listItemCollection)
             {
                 // Making every collapsed item visible again also un-hides items collapsed by
-                // SetAuthorityAtList1.
+                // SetAuthorityAtList1, so authority is applied again below.
                 if (item.Visibility == Visibility.Collapsed) item.Visibility = Visibility.Visible;
             }
+            SetAuthorityAtList1(new string[0]);
             
             // 검색어가 있는 경우
             if(key != string.Empty)

@@ -188,12 +188,12 @@ namespace Garbenix
 
                     for (int i = 0; i < pallstr.Length; i++)
                     {
-                        // Takes the first token containing "Recording" as the name. Spaces were
-                        // removed by the split, so the target name has its spaces stripped before
-                        // the compare. Example: "Recording 01.mp4" matches the token "Recording".
+                        // Takes the tokens from the first one containing "Recording" as the name.
+                        // Spaces were removed by the split, so the target name has its spaces
+                        // stripped before the compare. Example: "Recording 01.mp4" matches "Recording01.mp4".
                         if (pallstr[i].Contains("Recording"))
                         {
-                            strUTF += pallstr[i];
+                            strUTF += string.Concat(pallstr.Skip(i));
                             break;
                         }
                     }
@@ -268,7 +268,16 @@ namespace Garbenix
             FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
 
             // 요청 스트림을 가져온다. 
-            Stream rs = reqFTP.GetRequestStream();
+            Stream rs;
+            try
+            {
+                rs = reqFTP.GetRequestStream();
+            }
+            catch
+            {
+                fs.Close();
+                throw;
+            }
 
             try
             {

@@ -121,6 +121,32 @@ namespace Garbenix.Tests
         }
 
         /// <summary>
+        /// Rule of FtpUtils.IsFTPFileExsit, which Download_Det asks before it downloads: a video whose name holds
+        /// a space is found, though the listing line is split on spaces.
+        /// </summary>
+        [Fact]
+        public void A_video_whose_name_has_a_space_is_found_on_the_server()
+        {
+            FtpUtils ftp = new FtpUtils(Host, User, Passwd, Port);
+            string folder = IMAGE_ID + "_j3/PackingFile";
+            ftp.MakeDir(IMAGE_ID + "_j3");
+            ftp.MakeDir(folder);
+            string localFile = Path.Combine(Path.GetTempPath(), "S" + DateTime.Now.ToString("HHmmssfff") + "_Recording 1.mp4");
+            File.WriteAllText(localFile, "video");
+            string remoteFile = folder + "/" + Path.GetFileName(localFile);
+            try
+            {
+                Assert.True(ftp.Upload(folder, localFile));
+                Assert.True(ftp.IsFTPFileExsit(remoteFile));
+            }
+            finally
+            {
+                File.Delete(localFile);
+                ftp.DeleteFTP(remoteFile);
+            }
+        }
+
+        /// <summary>
         /// Rule of FtpHelperAsync.UploadFileAsync (no caller in the program): the file lands, under its own
         /// name, in the licence's PackingFile folder where ModVideoFtp looks for videos; a missing local file
         /// throws to the caller.

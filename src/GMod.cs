@@ -1472,16 +1472,15 @@ namespace Garbenix
             switch (_iType)
             {
                 case 0:
-                    // "##.##" rounds to two decimals and prints nothing for values below 0.005, so
-                    // Double.Parse throws on the empty result. Example: 1536 bytes with type 0
-                    // gives 1.5 KB.
-                    dRes = Double.Parse(string.Format("{0:##.##}", _dByte / 1024));
+                    // "0.##" rounds to two decimals and keeps the leading zero, so values below
+                    // 0.005 give 0. Example: 1536 bytes with type 0 gives 1.5 KB.
+                    dRes = Double.Parse(string.Format("{0:0.##}", _dByte / 1024));
                     break;
                 case 1:
-                    dRes = Double.Parse(string.Format("{0:##.##}", _dByte / 1048576));
+                    dRes = Double.Parse(string.Format("{0:0.##}", _dByte / 1048576));
                     break;
                 case 2:
-                    dRes = Double.Parse(string.Format("{0:##.##}", _dByte / 1073741824));
+                    dRes = Double.Parse(string.Format("{0:0.##}", _dByte / 1073741824));
                     break;
             }
 
@@ -1684,7 +1683,7 @@ namespace Garbenix
 
             // This compares against the server date at midnight, so any time earlier than today
             // counts as past and any time today does not.
-            dtTerm = _dt - dtToday;
+            dtTerm = _dt.Date - dtToday.Date;
 
             if (dtTerm.Days < 0)
             {

@@ -53,6 +53,11 @@ namespace Garbenix
                 m_panel.GetDockLayoutManager().DockItemActivated += MdiChildCommon_DockItemActivated;
             }
 
+            if (m_panel != null)
+            {
+                m_panel.GetDockLayoutManager().DockItemClosed += MdiChildCommon_DockItemClosed;
+            }
+
             // Subscribed unconditionally, so ContentRendered handlers added after SetPanel are
             // still honoured.
             this.Loaded += MdiChildCommon_Loaded;
@@ -86,6 +91,16 @@ namespace Garbenix
             {
                 Closing(sender, e);
             }
+        }
+
+        void MdiChildCommon_DockItemClosed(object sender, DockItemClosedEventArgs e)
+        {
+            if (m_panel != e.Item) return;
+            DockLayoutManager manager = sender as DockLayoutManager;
+            if (manager == null) return;
+            manager.DockItemClosing -= MdiChildCommon_DockItemClosing;
+            manager.DockItemActivated -= MdiChildCommon_DockItemActivated;
+            manager.DockItemClosed -= MdiChildCommon_DockItemClosed;
         }
 
         void MdiChildCommon_DockItemActivated(object sender, DockItemActivatedEventArgs e)

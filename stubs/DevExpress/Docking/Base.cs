@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.Xpf.Docking.Base (DevExpress WPF suite): the event args of the dock manager's
-// closing and activation events, and the docking text ids.
+// closing, closed and activation events, and the docking text ids.
 // ItemCancelEventArgs does not derive from CancelEventArgs (a screen may handle both kinds of Closing).
 using System;
 
@@ -22,6 +22,13 @@ namespace DevExpress.Xpf.Docking.Base
         }
     }
 
+    public class DockItemClosedEventArgs : ItemEventArgs
+    {
+        public DockItemClosedEventArgs(BaseLayoutItem _item) : base(_item)
+        {
+        }
+    }
+
     public class DockItemActivatedEventArgs : ItemEventArgs
     {
         public DockItemActivatedEventArgs(BaseLayoutItem _item, BaseLayoutItem _oldItem) : base(_item)
@@ -33,6 +40,7 @@ namespace DevExpress.Xpf.Docking.Base
     }
 
     public delegate void DockItemCancelEventHandler(object sender, ItemCancelEventArgs e);
+    public delegate void DockItemClosedEventHandler(object sender, DockItemClosedEventArgs e);
     public delegate void DockItemActivatedEventHandler(object sender, DockItemActivatedEventArgs e);
 
     public enum DockingStringId

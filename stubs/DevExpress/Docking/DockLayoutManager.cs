@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.Xpf.Docking.DockLayoutManager and its DockController (DevExpress WPF suite):
 // the program's tab (MDI) host. It shows LayoutRoot, activates and closes the tabs, finds items by Name
-// and raises the closing/activated events the screens listen to.
+// and raises the closing/closed/activated events the screens listen to.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -23,6 +23,7 @@ namespace DevExpress.Xpf.Docking
         }
 
         public event DockItemCancelEventHandler DockItemClosing;
+        public event DockItemClosedEventHandler DockItemClosed;
         public event DockItemActivatedEventHandler DockItemActivated;
 
         public LayoutGroup LayoutRoot
@@ -49,6 +50,11 @@ namespace DevExpress.Xpf.Docking
         internal void RaiseDockItemClosing(ItemCancelEventArgs _e)
         {
             if (DockItemClosing != null) DockItemClosing(this, _e);
+        }
+
+        internal void RaiseDockItemClosed(DockItemClosedEventArgs _e)
+        {
+            if (DockItemClosed != null) DockItemClosed(this, _e);
         }
 
         internal void RaiseDockItemActivated(DockItemActivatedEventArgs _e)
@@ -99,6 +105,7 @@ namespace DevExpress.Xpf.Docking
             }
             group.Remove(_item);
             m_manager.DecomposedItems.Add(_item);
+            m_manager.RaiseDockItemClosed(new DockItemClosedEventArgs(_item));
 
             // 마지막 탭이 닫힌 문서 그룹은 배치에서 뺀다 (빈 그룹은 보이는 항목이 아니다).
             if (group is DocumentGroup && group.Items.Count == 0 && group.Parent != null)

@@ -70,8 +70,8 @@ namespace Garbenix.UserControls
                         }
                         else
                         {
-                            this.cmbURL.SelectedIndex = this.cmbURL.Items.Count - 1;
-                            this.cmbURL.Text = split[1];
+                            this.cmbURL.SelectedIndex = 0;
+                            this.txtID.Text = value;
                         }
                     }
                     catch (Exception ex)

@@ -80,6 +80,7 @@ namespace Garbenix.UserControls.Preferences
                 bOldValue = false;
 
             if (radioButton1.IsChecked.Value != bOldValue) return true;
+            if (radioButton_FTP1.IsChecked.Value != (int.Parse(m_configDB.GetValue("패킹사용자FTP_인코딩", "1")) != 0)) return true;
 
             // Each Tag holds the value shown at load time, so these checks compare against what
             // was loaded, not against what is stored now. LoadSettings must run first or Tag is

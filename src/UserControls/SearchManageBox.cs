@@ -223,7 +223,7 @@ namespace Garbenix.UserControls
                 for (i = 1; i < fields.Length; i++)
                 {
                     sRnt = sRnt + " OR " + fields[i] + sOpRtn;
-                    sRnt = sRnt + " OR " + fields[i] + " IS NULL";
+                    if (sSearch.Equals("") && sOP.Equals("=")) sRnt = sRnt + " OR " + fields[i] + " IS NULL";
                 }
                 sRnt += ")";
             }

@@ -762,7 +762,7 @@ namespace Garbenix
 
             // Each control barcode is drawn as a CODE_128 image 300×100 so it can be scanned from
             // the screen.
-            var QrWriter = new BarcodeWriter
+            var barcodeWriter = new BarcodeWriter
             {
                 Format = BarcodeFormat.CODE_128,
                 Options = new ZXing.Common.EncodingOptions
@@ -772,7 +772,7 @@ namespace Garbenix
                 }
             };
 
-            var bitmap = QrWriter.Write(strText);
+            var bitmap = barcodeWriter.Write(strText);
 
             var hBitmap = bitmap.GetHbitmap();
             var bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
@@ -784,7 +784,7 @@ namespace Garbenix
             var strText = string.Empty;
             strText = "COM" + GVar.ConfigDB.GetValue("패킹_촬영종료바코드", "");
 
-            var QrWriter = new BarcodeWriter
+            var barcodeWriter = new BarcodeWriter
             {
                 Format = BarcodeFormat.CODE_128,
                 Options = new ZXing.Common.EncodingOptions
@@ -794,7 +794,7 @@ namespace Garbenix
                 }
             };
 
-            var bitmap = QrWriter.Write(strText);
+            var bitmap = barcodeWriter.Write(strText);
 
             var hBitmap = bitmap.GetHbitmap();
             var bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
@@ -806,7 +806,7 @@ namespace Garbenix
             var strText = string.Empty;
             strText = "COM" + GVar.ConfigDB.GetValue("패킹_작업취소바코드", "");
 
-            var QrWriter = new BarcodeWriter
+            var barcodeWriter = new BarcodeWriter
             {
                 Format = BarcodeFormat.CODE_128,
                 Options = new ZXing.Common.EncodingOptions
@@ -816,7 +816,7 @@ namespace Garbenix
                 }
             };
 
-            var bitmap = QrWriter.Write(strText);
+            var bitmap = barcodeWriter.Write(strText);
 
             var hBitmap = bitmap.GetHbitmap();
             var bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
@@ -984,7 +984,7 @@ namespace Garbenix
         {
             if (e.Key == Key.Return)
             {
-                string lsInvoice = ((MjTextBox)this.txtSearchInvoice).Text.Trim();
+                string lsInvoice = this.txtSearchInvoice.Text.Trim();
 
                 // A scanned invoice may carry a '.' suffix; only the part before the first '.' is
                 // kept, e.g. "12345.1" becomes "12345".
@@ -994,7 +994,7 @@ namespace Garbenix
                 if(nIndex != -1)    lsInvoice = lsInvoice.Substring(0, nIndex);
                 
                 // 수정된 문자열을 텍스트박스에 반영
-                ((MjTextBox)this.txtSearchInvoice).Text = lsInvoice;
+                this.txtSearchInvoice.Text = lsInvoice;
 
                 // Handled stops the KeyDown event from firing as well; the search is run here
                 // directly so it happens only once per Enter.
@@ -1009,11 +1009,11 @@ namespace Garbenix
             bool sts = false;
 
             // 바코드관련 문자인지 확인            
-            if (((MjTextBox)this.txtSearchInvoice).Text.ToString() != "")
+            if (this.txtSearchInvoice.Text.ToString() != "")
             {
-                if( SystemBacode(((MjTextBox)this.txtSearchInvoice).Text.ToString()) == true )
+                if( SystemBacode(this.txtSearchInvoice.Text.ToString()) == true )
                 {
-                    ((MjTextBox)this.txtSearchInvoice).Text = "";
+                    this.txtSearchInvoice.Text = "";
                     return;
                 }
             }
@@ -1050,7 +1050,7 @@ namespace Garbenix
                 {
                     // While a job is open, scanning the same invoice again finishes it; any other
                     // number is rejected and the current job stays open.
-                    if (m_Invoiceno == ((MjTextBox)this.txtSearchInvoice).Text.ToString())
+                    if (m_Invoiceno == this.txtSearchInvoice.Text.ToString())
                     {
                         // 자료검수가 완료되었는지도 체크한다.
 
@@ -1059,7 +1059,7 @@ namespace Garbenix
                             //한곳이라도 미 입력되어 있음.
                             if (MjLib.MsgBox.ShowYesNo("아직 검수가 되지 않는 상품이 있습니다.\n강제로 [검수완료] 처리 하시겠습니까?", "검수처리") == MessageBoxResult.No)
                             {
-                                ((MjTextBox)this.txtSearchInvoice).Text = "";
+                                this.txtSearchInvoice.Text = "";
                                 return;
                             }
                         }
@@ -1073,7 +1073,7 @@ namespace Garbenix
                         Console.Beep(2000, 1000);
                         SpeakAsync_New("송장번호를잘못입력하였습니다");
                         MessageBox.Show("송장번호를 잘못 입력하였습니다.", "확인");
-                        ((MjTextBox)this.txtSearchInvoice).Text = "";
+                        this.txtSearchInvoice.Text = "";
 
                         //검수대상송장번호검색
                         this.txtSearchInvoice.Focus();
@@ -1090,7 +1090,7 @@ namespace Garbenix
                 m_bInspectionYn = false;
 
                 //송장번호 삭제
-                if (((MjTextBox)this.txtSearchInvoice).Text.ToString() == "")
+                if (this.txtSearchInvoice.Text.ToString() == "")
                 {
                     m_dtTable = null;
                 }
@@ -1149,7 +1149,7 @@ namespace Garbenix
                     }
                 }
 
-                ((MjDataGrid)this.dataGrid1).ItemsSource = m_dtTable;
+                this.dataGrid1.ItemsSource = m_dtTable;
 
 
                 // 송장번호 삭제 또는 조회 결과 없음
@@ -1184,7 +1184,7 @@ namespace Garbenix
                     //기본정보 삭제
                     if (nRowEmptyWindow == true)
                     {
-                        if (((MjTextBox)this.txtSearchInvoice).Text.ToString() != "")
+                        if (this.txtSearchInvoice.Text.ToString() != "")
                         {
                             SpeakAsync_New("검색한송장번호는없는자료입니다");
                             MessageBox.Show("검색한 송장번호는 없는 자료입니다.", "확인");
@@ -1193,15 +1193,15 @@ namespace Garbenix
                         Base_Initalization();
                     }
 
-                    ((MjTextBox)this.txtSearchInvoice).Text = "";
+                    this.txtSearchInvoice.Text = "";
                     this.txtSearchInvoice.Focus();
                 }
                 else
                 {
                     // m_Invoiceno is taken before the box is cleared; it is the value that a
                     // second scan must match to finish the job.
-                    m_Invoiceno = ((MjTextBox)this.txtSearchInvoice).Text.ToString();
-                    ((MjTextBox)this.txtSearchInvoice).Text = "";
+                    m_Invoiceno = this.txtSearchInvoice.Text.ToString();
+                    this.txtSearchInvoice.Text = "";
                     this.txtSearchProd.Focus();
 
                     RefreshSheetAfter();
@@ -1221,7 +1221,7 @@ namespace Garbenix
         private string GetSqlMain()
         {
             string lsSql = string.Empty;            
-            string lsInvoice = GMod.CnvSQLData(((MjTextBox)this.txtSearchInvoice).Text.ToString());
+            string lsInvoice = GMod.CnvSQLData(this.txtSearchInvoice.Text.ToString());
 
             if (m_iBasePackingData == 0)
             {
@@ -1551,7 +1551,7 @@ namespace Garbenix
         private string GetSqlMain_Brameza()
         {
             string lsSql = string.Empty;
-            string lsInvoice = GMod.CnvSQLData(((MjTextBox)this.txtSearchInvoice).Text.ToString());
+            string lsInvoice = GMod.CnvSQLData(this.txtSearchInvoice.Text.ToString());
             
             lsSql = "SELECT";
             lsSql += " DATE_FORMAT(m.dealdate, '%Y-%m-%d') AS dealdate, m.midx, d.seq";
@@ -1657,7 +1657,7 @@ namespace Garbenix
         private string GetSqlMain_DealNum()
         {
             string lsSql = string.Empty;
-            string lsInvoice = GMod.CnvSQLData(((MjTextBox)this.txtSearchInvoice).Text.ToString());
+            string lsInvoice = GMod.CnvSQLData(this.txtSearchInvoice.Text.ToString());
 
             lsSql = "SELECT";
             lsSql += " m.dealnum, DATE_FORMAT(m.dealdate, '%Y-%m-%d') AS dealdate, m.midx, d.seq";
@@ -1846,11 +1846,11 @@ namespace Garbenix
             m_bInspectionYn = false;
             imgFilm.Source = new BitmapImage(new System.Uri("/Images/패킹_촬영종료_32.png", System.UriKind.Relative));
 
-            ((MjTextBox)this.txtSearchInvoice).Text = "";
-            ((MjTextBox)this.txtSearchProd).Text = "";
+            this.txtSearchInvoice.Text = "";
+            this.txtSearchProd.Text = "";
 
             m_dtTable = null;
-            ((MjDataGrid)this.dataGrid1).ItemsSource = null;
+            this.dataGrid1.ItemsSource = null;
 
             // Clear data fields
             txt_data0.Content = "";
@@ -2044,11 +2044,11 @@ namespace Garbenix
             if (e.Key == Key.Return)
             {
                 // 바코드관련 문자인지 확인
-                if (((MjTextBox)this.txtSearchProd).Text.ToString() != "")
+                if (this.txtSearchProd.Text.ToString() != "")
                 {
-                    if (SystemBacode(((MjTextBox)this.txtSearchProd).Text.ToString()) == true)        
+                    if (SystemBacode(this.txtSearchProd.Text.ToString()) == true)        
                     {                        
-                        ((MjTextBox)this.txtSearchProd).Text = "";
+                        this.txtSearchProd.Text = "";
                         return;
                     }
                 }
@@ -2065,7 +2065,7 @@ namespace Garbenix
                 var sql = string.Empty;
                 var orTemp = string.Empty;
 
-                int nBcodeYn = 0;
+                int nBcodeType = 0;
                 int bcodeQty = 1;                
 
                 DataTable dtProduct = null;
@@ -2083,7 +2083,7 @@ namespace Garbenix
                     if (m_bVideoProgressYn == false)
                     {
                         MessageBox.Show("검수할 송장번호를 검색하여 주십시오.", "확인");
-                        ((MjTextBox)this.txtSearchProd).Text = "";
+                        this.txtSearchProd.Text = "";
                         return;
                     }
                 }
@@ -2104,7 +2104,7 @@ namespace Garbenix
                 
 
 
-                if (((MjTextBox)this.txtSearchProd).Text.ToString() != string.Empty)
+                if (this.txtSearchProd.Text.ToString() != string.Empty)
                 {
                     // 바코드로 상품명 검색
                     sql = "";
@@ -2121,28 +2121,28 @@ namespace Garbenix
                     // 환경설정에서 그릇 사용이 아닌 경우 박스, 낱개 바코드만 검색
                     if (!GVar.IsBowlUse)
                     {
-                        orTemp += " AND ( a.pce_bcode1 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.pce_bcode2 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.pce_bcode3 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
+                        orTemp += " AND ( a.pce_bcode1 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.pce_bcode2 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.pce_bcode3 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
 
-                        orTemp += " OR a.box_bcode1 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.box_bcode2 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.box_bcode3 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.box_bcode1 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.box_bcode2 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.box_bcode3 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
                         orTemp += ")";
                     }
                     else
                     {
-                        orTemp += " AND ( a.pce_bcode1 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.pce_bcode2 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.pce_bcode3 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
+                        orTemp += " AND ( a.pce_bcode1 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.pce_bcode2 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.pce_bcode3 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
 
-                        orTemp += " OR a.box_bcode1 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.box_bcode2 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.box_bcode3 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.box_bcode1 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.box_bcode2 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.box_bcode3 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
 
-                        orTemp += " OR a.bowl_bcode1 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.bowl_bcode2 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
-                        orTemp += " OR a.bowl_bcode3 = '" + GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.bowl_bcode1 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.bowl_bcode2 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
+                        orTemp += " OR a.bowl_bcode3 = '" + GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim()) + "'";
                         orTemp += ")";
                     }
                      
@@ -2153,7 +2153,7 @@ namespace Garbenix
                     dtProduct = GVar.Db.GetDataTable(sql, true, false);
                     if (dtProduct == null)
                     {
-                        ((MjTextBox)this.txtSearchProd).Text = "";
+                        this.txtSearchProd.Text = "";
                         return;
                     }
 
@@ -2162,7 +2162,7 @@ namespace Garbenix
                         // 바코드 스캔한 상품명 기억
                         m_sProdNameScan = dtProduct.Rows[0]["pname"].ToString();
                         // 상품바코드, 상품명 표시
-                        PrintViewScan("상품바코드 : " + ((MjTextBox)this.txtSearchProd).Text.ToString(), "상품명 : " + m_sProdNameScan);
+                        PrintViewScan("상품바코드 : " + this.txtSearchProd.Text.ToString(), "상품명 : " + m_sProdNameScan);
                         
                         for (int i = 0; i < dtProduct.Rows.Count; i++)
                         {
@@ -2177,7 +2177,7 @@ namespace Garbenix
                             // The barcode kind sets how much one scan adds: a box barcode adds the
                             // pack quantity, a bowl barcode the bowl pack quantity, a piece
                             // barcode 1.
-                            nBcodeYn = GetBcodeType(cRowP);
+                            nBcodeType = GetBcodeType(cRowP);
 
                             sql = string.Empty;
                             sql += " pcode = " + cRowP["code"].ToString();
@@ -2204,12 +2204,12 @@ namespace Garbenix
                                             // Lines with zero or negative quantity are skipped.
                                             if (int.Parse(cRowD["non_qty"].ToString()) > 0)
                                             {
-                                                if (nBcodeYn == 1)
+                                                if (nBcodeType == 1)
                                                 {
                                                     // 그릇 수량
                                                     bcodeQty = int.Parse(cRowP["bowlpackqty"].ToString());
                                                 }
-                                                else if(nBcodeYn == 2)
+                                                else if(nBcodeType == 2)
                                                 {
                                                     //box 수량
                                                     bcodeQty = int.Parse(cRowP["packqty"].ToString());
@@ -2305,7 +2305,7 @@ namespace Garbenix
                         SpeakAsync_New("해당바코드로상품을찾을수없습니다");
                     }
 
-                    ((MjTextBox)this.txtSearchProd).Text = "";
+                    this.txtSearchProd.Text = "";
 
                 }
             }
@@ -2317,7 +2317,7 @@ namespace Garbenix
             string lsBCode = string.Empty;
 
             // 바코드 판단
-            lsBCode = GMod.CnvSQLData(((MjTextBox)this.txtSearchProd).Text.ToString().Trim());
+            lsBCode = GMod.CnvSQLData(this.txtSearchProd.Text.ToString().Trim());
             if ( _nRow["pce_bcode1"].ToString() == lsBCode )
             {
                 nResult = 0;
@@ -3090,7 +3090,7 @@ namespace Garbenix
             if (GVar.ConfigDB.AddonHmh563Yn == false) return;
 
             string lsSql = string.Empty;
-            string lsUserCode = GMod.CnvSQLData(GVar.LoginUser.UserID ?? "");
+            string lsUserId = GMod.CnvSQLData(GVar.LoginUser.UserID ?? "");
             string lsInvNo = string.Empty;
 
             if (m_bDealNumUseYn)
@@ -3113,12 +3113,12 @@ namespace Garbenix
                         // and the start time.
                         if ( m_dtTable.Rows[0]["data_cancel_time"].ToString() == "")
                         {
-                            lsSql += " a.data_ex = '" + lsUserCode + "'";
+                            lsSql += " a.data_ex = '" + lsUserId + "'";
                             lsSql += " , a.data_ex_stime = NOW()";
                         }
                         else
                         {
-                            lsSql += " a.data_ex_up = '" + lsUserCode + "'";
+                            lsSql += " a.data_ex_up = '" + lsUserId + "'";
                             lsSql += " , a.data_ex_up_time = NOW()";
                         }
 
@@ -3127,11 +3127,11 @@ namespace Garbenix
                         lsSql += " a.data_ex_etime = NOW()";
                         break;
                     case 2:     //패킹취소
-                        lsSql += " a.data_cancel = '" + lsUserCode + "'";
+                        lsSql += " a.data_cancel = '" + lsUserId + "'";
                         lsSql += " , a.data_cancel_time = NOW()";
                         break;
                     case 3:     //재패킹
-                        lsSql += " a.data_ex_up = '" + lsUserCode + "'";
+                        lsSql += " a.data_ex_up = '" + lsUserId + "'";
                         lsSql += " , a.data_ex_up_time = NOW()";
                         break;
                 }
@@ -3150,12 +3150,12 @@ namespace Garbenix
                         case 0:     //촬영시작
                             if ( m_dtTable.Rows[0]["data_cancel_time"].ToString() == "" )
                             {
-                                lsSql += " a.data_ex = '" + lsUserCode + "'";
+                                lsSql += " a.data_ex = '" + lsUserId + "'";
                                 lsSql += " , a.data_ex_stime = NOW()";
                             }
                             else
                             {
-                                lsSql += " a.data_ex_up = '" + lsUserCode + "'";
+                                lsSql += " a.data_ex_up = '" + lsUserId + "'";
                                 lsSql += " , a.data_ex_up_time = NOW()";
                             }
                             
@@ -3164,11 +3164,11 @@ namespace Garbenix
                             lsSql += " a.data_ex_etime = NOW()";
                             break;
                         case 2:     //패킹취소
-                            lsSql += " a.data_cancel = '" + lsUserCode + "'";
+                            lsSql += " a.data_cancel = '" + lsUserId + "'";
                             lsSql += " , a.data_cancel_time = NOW()";
                             break;
                         case 3:     //재패킹
-                            lsSql += " a.data_ex_up = '" + lsUserCode + "'";
+                            lsSql += " a.data_ex_up = '" + lsUserId + "'";
                             lsSql += " , a.data_ex_up_time = NOW()";
                             break;
                     }
@@ -3185,12 +3185,12 @@ namespace Garbenix
                             // cancel time, so any order started before is recorded as a repack.
                             if (m_dtTable.Rows[0]["data_ex_stime"].ToString() == "")
                             {
-                                lsSql += " a.data_ex = '" + lsUserCode + "'";
+                                lsSql += " a.data_ex = '" + lsUserId + "'";
                                 lsSql += " , a.data_ex_stime = NOW()";
                             }
                             else
                             {
-                                lsSql += " a.data_ex_up = '" + lsUserCode + "'";
+                                lsSql += " a.data_ex_up = '" + lsUserId + "'";
                                 lsSql += " , a.data_ex_up_time = NOW()";
                             }
                             break;
@@ -3198,11 +3198,11 @@ namespace Garbenix
                             lsSql += " a.data_ex_etime = NOW()";
                             break;
                         case 2:     //패킹취소
-                            lsSql += " a.data_cancel = '" + lsUserCode + "'";
+                            lsSql += " a.data_cancel = '" + lsUserId + "'";
                             lsSql += " , a.data_cancel_time = NOW()";
                             break;
                         case 3:     //재패킹
-                            lsSql += " a.data_ex_up = '" + lsUserCode + "'";
+                            lsSql += " a.data_ex_up = '" + lsUserId + "'";
                             lsSql += " , a.data_ex_up_time = NOW()";
                             break;
                     }

@@ -1158,7 +1158,7 @@ namespace Garbenix
 
         private void InvoiceDel()
         {
-            double dSuccessCnt;
+            double dTotalCnt;
             int iSuccessCnt;
             DataTable dtSumTable;
 
@@ -1170,11 +1170,11 @@ namespace Garbenix
 
             // Held as double for the progress dialog maximum. It also gives the total count in the
             // final message.
-            dSuccessCnt = dtSumTable.Rows.Count;
+            dTotalCnt = dtSumTable.Rows.Count;
             iSuccessCnt = 0;
 
             ProgressDialog prg = new ProgressDialog();
-            prg.Show(Owner, "패킹취소중...", dSuccessCnt);
+            prg.Show(Owner, "패킹취소중...", dTotalCnt);
 
             foreach (DataRow nRow in dtSumTable.Rows)
             {
@@ -1188,7 +1188,7 @@ namespace Garbenix
             }
 
             prg.Close();
-            FloatMsg.Show("※ 처리대상 " + dSuccessCnt.ToString() + "건 중 " + iSuccessCnt.ToString() + "건 성공", this);
+            FloatMsg.Show("※ 처리대상 " + dTotalCnt.ToString() + "건 중 " + iSuccessCnt.ToString() + "건 성공", this);
         }
 
         private bool InvoiceDelValid(out DataTable _dtSumTable)

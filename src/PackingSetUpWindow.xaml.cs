@@ -97,13 +97,13 @@ namespace Garbenix
 
         private void btnSave_Click(object sender, RoutedEventArgs e)
         {
-            string work_end_cacel = txtWrap.Text;
+            string videoStop = txtWrap.Text;
             string workCancel = txtWorkCancel.Text;
             string workEnd = txtWorkEnd.Text;
             // Checks only the three barcode fields, and only after trimming; blank fields never
             // count as duplicates. So " ABC" and "ABC" clash, but three empty fields pass and are
             // saved as empty.
-            if (HasDuplicateValuesIgnoringWhitespace(work_end_cacel, workCancel, workEnd))
+            if (HasDuplicateValuesIgnoringWhitespace(videoStop, workCancel, workEnd))
             {     
                 MessageBox.Show("바코드 중복값이 있습니다.\n바코드 설정시 서로 다른값을 셋팅해주실 바랍니다.", "확인");
             }

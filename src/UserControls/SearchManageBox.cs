@@ -37,8 +37,8 @@ namespace Garbenix.UserControls
         public void Setting(ArrayList _items, int _defaultIndex, IConfigManager _cfgFile = null)
         {
             // 콤보박스 추가
-            int jj = _defaultIndex;
-            int kk = 0;
+            int keyIndex = _defaultIndex;
+            int opIndex = 0;
 
             cmbSearchKey.Items.Clear();
 
@@ -55,27 +55,27 @@ namespace Garbenix.UserControls
                 string confName = this.Name + "_SelectedIndex1";
 
                 // Int32.Parse throws if the stored index is not an integer.
-                jj = Int32.Parse(_cfgFile.GetValue(confName, _defaultIndex.ToString()));
+                keyIndex = Int32.Parse(_cfgFile.GetValue(confName, _defaultIndex.ToString()));
 
                 confName = this.Name + "_SelectedIndex2";
 
-                kk = Int32.Parse(_cfgFile.GetValue(confName, "0"));
+                opIndex = Int32.Parse(_cfgFile.GetValue(confName, "0"));
             }
 
             // An out-of-range index falls back to the first item. For example, a saved 7 with 5
             // keys selects index 0.
-            if (jj >= 0 && jj < cmbSearchKey.Items.Count)
+            if (keyIndex >= 0 && keyIndex < cmbSearchKey.Items.Count)
             {
-                cmbSearchKey.SelectedIndex = jj;
+                cmbSearchKey.SelectedIndex = keyIndex;
             }
             else
             {
                 cmbSearchKey.SelectedIndex = 0;
             }
 
-            if (kk >= 0 && kk < cmbSearchOp.Items.Count)
+            if (opIndex >= 0 && opIndex < cmbSearchOp.Items.Count)
             {
-                cmbSearchOp.SelectedIndex = kk;
+                cmbSearchOp.SelectedIndex = opIndex;
             }
             else
             {

@@ -40,8 +40,8 @@ namespace Garbenix.UserControls.Preferences
                 WaitDialog dlg = new WaitDialog(Application.Current.MainWindow, Properties.Resources.Str06330);
                 
                 // This is the "do not use" radio, so inside this branch it is always false here.
-                bool bVideoFtpPassive = radioButton1.IsChecked.Value;
-                string sVideoFtpTomcat = txtJuso.Text.ToString();
+                bool bMjFtpYn = radioButton1.IsChecked.Value;
+                string sVideoFtpJuso = txtJuso.Text.ToString();
                 string sVideoFtpId = txtId.Text.ToString();
                 string sVideoFtpPasswd = txtPassword.Password.ToString();
                 string sVideoFtpPort = txtPort.Text.ToString();
@@ -50,7 +50,7 @@ namespace Garbenix.UserControls.Preferences
 
                 // The last argument is false here, while the test button passes true for the same
                 // call.
-                if (ModVideoFtp.IsVideoFtpConnect(bVideoFtpPassive, sVideoFtpTomcat, sVideoFtpId, sVideoFtpPasswd, sVideoFtpPort, sVideoFtpRemote, bVideoFtpPassMode, false) == false)
+                if (ModVideoFtp.IsVideoFtpConnect(bMjFtpYn, sVideoFtpJuso, sVideoFtpId, sVideoFtpPasswd, sVideoFtpPort, sVideoFtpRemote, bVideoFtpPassMode, false) == false)
                 {
                     // Every failure path has to restore the cursor and close the wait dialog
                     // before returning, or both stay up.

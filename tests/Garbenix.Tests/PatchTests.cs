@@ -4,7 +4,7 @@ using Xunit;
 namespace Garbenix.Tests
 {
     /// <summary>
-    /// The database patches App.AppInitDb runs after AppDbPatch (issue 12): each brings a fresh database
+    /// The database patches App.AppInitDb runs after AppDbPatch: each brings a fresh database
     /// to its version once, holding a lock row in db_version_history while it works, and is a no-op after.
     /// (A lock row left by another PC stops the patch with a MessageBox: followed through the code.)
     /// </summary>

@@ -37,10 +37,10 @@ namespace Garbenix
 
             try {
                 upgradeRequiredValue = Garbenix.Properties.Settings.Default.UpgradeRequired;
-            } catch (System.Configuration.ConfigurationErrorsException Exception) {
+            } catch (System.Configuration.ConfigurationErrorsException ex) {
                 // The inner exception carries the path of the unreadable user settings file. It is
                 // deleted and the process killed, so the next launch starts with default settings.
-                inputFileString = ((System.Configuration.ConfigurationErrorsException)Exception.InnerException).Filename;
+                inputFileString = ((System.Configuration.ConfigurationErrorsException)ex.InnerException).Filename;
                 System.IO.File.Delete(inputFileString);
                 //Error : Setting 파일이 손상되어 설정된 Setting 파일을 사용할 수 없습니다. \n\n잠시 후 프로그램이 종료되며, Setting 파일을 다시 생성됩니다.
                 MjLib.MsgBox.ShowError(Garbenix.Properties.Resources.Str06403);
@@ -60,11 +60,11 @@ namespace Garbenix
                 GMod.ExceptionCommon(x);
             }
 
-            bool bNotMulti = false;
-            bNotMulti = Garbenix.Properties.Settings.Default.IsAllowMultipleInstances;
+            bool isAllowMultipleInstances = false;
+            isAllowMultipleInstances = Garbenix.Properties.Settings.Default.IsAllowMultipleInstances;
 
             // Multiple Instances
-            if (!bNotMulti) {
+            if (!isAllowMultipleInstances) {
                 // The mutex name is assembly name + "CS" + "_MutaxCheck". The per-database name
                 // adds "_" + db id, so the two locks never share a name.
                 string mtxName = System.Windows.Application.Current.GetType().Assembly.GetName().Name + AppKinds.CS.ToString() + "_MutaxCheck";
@@ -109,7 +109,7 @@ namespace Garbenix
                 return false;
             } else {
                 //예기치 못한 오류처리 핸들러
-                AppDomain.CurrentDomain.FirstChanceException += (error, senders) =>
+                AppDomain.CurrentDomain.FirstChanceException += (source, args) =>
                 {
                     if (_inFirstChanceLog)
                         return;
@@ -118,8 +118,8 @@ namespace Garbenix
 
                     sb.AppendLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));
                     sb.AppendFormat("Thread ID: {0}\n", Thread.CurrentThread.ManagedThreadId.ToString());
-                    sb.AppendLine(senders.Exception.GetType().FullName);
-                    sb.AppendLine(senders.Exception.Message);
+                    sb.AppendLine(args.Exception.GetType().FullName);
+                    sb.AppendLine(args.Exception.Message);
 
                     //스택정보
                     System.Diagnostics.StackTrace st = new System.Diagnostics.StackTrace();
@@ -223,7 +223,7 @@ namespace Garbenix
                 Garbenix.Properties.Settings.Default.LastRunDate = DateTime.Today;
                 Garbenix.Properties.Settings.Default.Save();
                 if (System.IO.File.Exists(AppDomain.CurrentDomain.BaseDirectory + @"AppAssistNet.exe"))
-                    System.Diagnostics.Process.Start(AppDomain.CurrentDomain.BaseDirectory + @"AppAssistNet.exe", @"/exec;p=" + 53.ToString());
+                    System.Diagnostics.Process.Start(AppDomain.CurrentDomain.BaseDirectory + @"AppAssistNet.exe", @"/exec;p=" + GVar.APP_CODE.ToString());
             }
 
             // DB연결
@@ -442,7 +442,7 @@ namespace Garbenix
             bool bugVerCheck = false;
 
             try {
-                appCode = 53.ToString();
+                appCode = GVar.APP_CODE.ToString();
                 // Padded to three digits: 53 → "053".
                 appCode = appCode.PadLeft(3, '0');
                 appVer = GVar.AppVer.ToString();

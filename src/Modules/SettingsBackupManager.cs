@@ -80,7 +80,7 @@ namespace Garbenix.Modules
       if (settings == string.Empty) return;
 
       // 기본키
-      string app_code = 53.ToString("D3");
+      string app_code = GVar.APP_CODE.ToString("D3");
       int user_code = GVar.LoginUser.UserCode;
       // The key combines MAC and today's date, so each machine keeps at most one row per user per
       // day.
@@ -141,7 +141,7 @@ namespace Garbenix.Modules
         bool result = false;
         if (IsSkipConditions()) return result;
 
-      string app_code = 53.ToString("D3");
+      string app_code = GVar.APP_CODE.ToString("D3");
       int user_code = GVar.LoginUser.UserCode;
       string sSql = "SELECT wifi_mac, devicename, settings, data_updated, LENGTH(settings) AS fsize FROM androidsettings"
           + string.Format(" WHERE app_code = '{0}' AND user_code = {1}", app_code, user_code)
@@ -162,7 +162,7 @@ namespace Garbenix.Modules
       if (configValue == string.Empty) return result;
 
       MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(configValue));
-      Settings od = Settings.Default;
+      Settings settings = Settings.Default;
       try
       {
         // 2. 설정 초기화
@@ -183,7 +183,7 @@ namespace Garbenix.Modules
         configurationFile.Save(ConfigurationSaveMode.Modified);
         ConfigurationManager.RefreshSection("userSettings");
 
-        od.Reload();
+        settings.Reload();
           result = true;
           MsgBox.ShowInformation(Properties.Resources.Str04613 + "\n" + Properties.Resources.Str06771, "");
       }
@@ -191,7 +191,7 @@ namespace Garbenix.Modules
       {
         // Reloading after a failure throws away any partly applied values and returns to what is
         // on disk.
-        od.Reload();
+        settings.Reload();
       }
       return result;
     }
@@ -203,7 +203,7 @@ namespace Garbenix.Modules
       if (IsSkipConditions()) return nRet;
 
       //Backup이 하나는 살아 있어야 한다. (MAC, user_code)
-      string app_code = 53.ToString("D3");
+      string app_code = GVar.APP_CODE.ToString("D3");
       int user_code = GVar.LoginUser.UserCode;
       string strWhere = string.Format("app_code = '{0}' AND user_code = {1}", app_code, user_code);
       // Counts every row for this user on any machine or date.

@@ -274,24 +274,24 @@ namespace Garbenix
             // mnuLoginFree switches to another user without a password; Ctrl+F12 asks for one.
             Window win = (sender == mnuLoginFree) ? (Window)new LoginFreeWindow() : new LoginOtherIdWindow();
             win.Owner = this;
-            MainWindow LoginWin;
+            MainWindow newMainWindow;
             if (win.ShowDialog() != true)
             {
                 IsEnabled = true;
                 return;
             }
-            LoginWin = new MainWindow();
+            newMainWindow = new MainWindow();
             // Position and size are copied only from a normal window, so a maximized or minimized
             // state is not carried over as odd bounds.
             if (WindowState == WindowState.Normal)
             {
-                LoginWin.WindowState = WindowState;
-                LoginWin.Left = Left;
-                LoginWin.Top = Top;
-                LoginWin.Width = Width;
-                LoginWin.Height = Height;
+                newMainWindow.WindowState = WindowState;
+                newMainWindow.Left = Left;
+                newMainWindow.Top = Top;
+                newMainWindow.Width = Width;
+                newMainWindow.Height = Height;
             }
-            LoginWin.Show();
+            newMainWindow.Show();
             m_isForceExit = true;
             Close();
         }
@@ -1843,23 +1843,23 @@ namespace Garbenix
                             // The month distance counts calendar months only and ignores the day.
                             // For example, a start of 2023-11-30 and today 2024-02-01 gives
                             // (2024-2023)*12 + 2 - 11 = 3.
-                            int period = (nd.Year-od.Year)*12 + nd.Month-od.Month;
-                            int indicator = int.Parse(row["period"].ToString());
-                            if(period > 0){
-                                if (indicator != 0)
+                            int monthsElapsed = (nd.Year-od.Year)*12 + nd.Month-od.Month;
+                            int periodMonths = int.Parse(row["period"].ToString());
+                            if(monthsElapsed > 0){
+                                if (periodMonths != 0)
                                 {//월 2일전 체크
                                     // The row qualifies only when the month distance is a whole
-                                    // multiple of the row's "period" value. With period 3 and
-                                    // indicator 3 it passes; with indicator 2 it does not. An
-                                    // indicator of 0 is excluded above, so this modulo never
+                                    // multiple of the row's "period" value. With monthsElapsed 3 and
+                                    // periodMonths 3 it passes; with periodMonths 2 it does not. A
+                                    // periodMonths of 0 is excluded above, so this modulo never
                                     // divides by zero.
-                                    if (period % indicator == 0)
+                                    if (monthsElapsed % periodMonths == 0)
                                     {
                                         // AddMonths clamps to the last valid day of the target
                                         // month. A start on the 31st can therefore land on an
                                         // earlier day, and the equality check below then decides
                                         // whether it fires today.
-                                        DateTime newPeriodDate = od.AddMonths(period);
+                                        DateTime newPeriodDate = od.AddMonths(monthsElapsed);
                                         if (newPeriodDate.Date.ToShortDateString() == DateTime.Today.ToShortDateString())
                                         {
                                             row["start_date"] = newPeriodDate;

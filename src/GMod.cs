@@ -201,12 +201,12 @@ namespace Garbenix
                 }
                 else
                 {
-                    Window nWindow1 = _win.Owner != null ? _win.Owner : Application.Current.MainWindow;
+                    Window ownerWindow = _win.Owner != null ? _win.Owner : Application.Current.MainWindow;
 
                     // An owner to the right of the primary screen is taken to be on a second
                     // monitor placed to the right, so the window is centred there using the
                     // primary screen's size.
-                    if (nWindow1 != null && nWindow1.Left > pRight)
+                    if (ownerWindow != null && ownerWindow.Left > pRight)
                     {
                         _win.Left = pRight + ((pRight - new_width) / 2);
                         _win.Top = (pBottom - new_height) / 2;
@@ -698,7 +698,7 @@ namespace Garbenix
             }
             else
             {
-                bool isFileExtensionSelect;
+                bool isXls;
                 string sFormName = string.Empty;
                 string fileName;
 
@@ -710,7 +710,7 @@ namespace Garbenix
                         MdiChildCommon parent = ControlsUtil.FindVisualParent<MdiChildCommon>(_dataGrid);
                         if (parent != null)
                         {
-                            sFormName = (parent as MdiChildCommon).Title;
+                            sFormName = parent.Title;
                         }
                         else
                         {
@@ -743,11 +743,11 @@ namespace Garbenix
 
                 GVar.ExcelFileName = fileName;
 
-                // 엑셀 확장자 설정이 C2003(xlx)인지 확인
+                // 엑셀 확장자 설정이 Excel 97-2003 (.xls)인지 확인
                 if (Properties.Settings.Default.ExcelExtension == 0)
-                    isFileExtensionSelect = true;
+                    isXls = true;
                 else
-                    isFileExtensionSelect = false;
+                    isXls = false;
 
                 // 엑셀 이미지 여부설정값이 true 인지 아닌지 확인 
                 if (Properties.Settings.Default.ExcelImg)
@@ -765,10 +765,10 @@ namespace Garbenix
                     // grid can add pictures by product code.
                     DataTable dt = GVar.Db.GetDataTable(sql);
 
-                    bResult = _dataGrid.ExportToExcel(_isSkipMsgBox, _isOpenExcel, isFileExtensionSelect, fileName, _isAllowPrinting, _isAllowSubTotalColor, _bMargeMustYn, _isShowBandsHeader, dt);
+                    bResult = _dataGrid.ExportToExcel(_isSkipMsgBox, _isOpenExcel, isXls, fileName, _isAllowPrinting, _isAllowSubTotalColor, _bMargeMustYn, _isShowBandsHeader, dt);
                 }
                 else
-                    bResult = _dataGrid.ExportToExcel(_isSkipMsgBox, _isOpenExcel, isFileExtensionSelect, fileName, _isAllowPrinting, _isAllowSubTotalColor, _bMargeMustYn, _isShowBandsHeader);
+                    bResult = _dataGrid.ExportToExcel(_isSkipMsgBox, _isOpenExcel, isXls, fileName, _isAllowPrinting, _isAllowSubTotalColor, _bMargeMustYn, _isShowBandsHeader);
             }
 
             return bResult;
@@ -1762,13 +1762,13 @@ namespace Garbenix
             // Digits 0-9 then A-Z. Example: 71 gives "1Z" (1*36 + 35). Zero gives "0" because the
             // loop runs at least once. A negative value gives a negative remainder and the
             // indexing throws.
-            const string buffer = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+            const string digits = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             StringBuilder builder = new StringBuilder(13);
 
             do
             {
-                builder.Insert(0, buffer[(byte)(value % 36)]);
-                value = (int)(value / 36);
+                builder.Insert(0, digits[(byte)(value % 36)]);
+                value = value / 36;
             }
             while (value != 0);
 
@@ -1928,8 +1928,8 @@ namespace Garbenix
 
         public static bool IsRalnetiaOffice()
         {
-            string localIp = MyPC.GetExternalIPAddress();
-            return localIp == GVar.DAEGU_OFFICE || localIp == GVar.SEOUL_OFFICE;
+            string externalIp = MyPC.GetExternalIPAddress();
+            return externalIp == GVar.DAEGU_OFFICE || externalIp == GVar.SEOUL_OFFICE;
         }
 
         public static string KorPad(string text, int length, bool isLeftPad)
@@ -1950,22 +1950,22 @@ namespace Garbenix
             if (text == null)
                 return ansi.GetString(dest, 0, dest.Length);
 
-            byte[] korString;
+            byte[] textBytes;
 
             // 입력한 Text에 대한 테스트
             try
             {
-                korString = ansi.GetBytes(text);
+                textBytes = ansi.GetBytes(text);
             }
             catch (Exception)
             {
                 return "";
             }
 
-            int texMaxtLength = korString.Length;
+            int byteLength = textBytes.Length;
 
             // 글자 수가 초과할 경우
-            if (texMaxtLength > length)
+            if (byteLength > length)
             {
                 bool checkHangul = false;
                 // The scan walks back over high-bit (double-byte) bytes ending at the cut. An odd
@@ -1974,7 +1974,7 @@ namespace Garbenix
                 for (int i = length - 1; i >= 0; i--)
                 {
                     // 두번째 바이트가 7F보다 큰지 검사
-                    if ((korString[i] & 0x80) != 0)
+                    if ((textBytes[i] & 0x80) != 0)
                         checkHangul = !checkHangul;
                     else
                         break;
@@ -1982,17 +1982,17 @@ namespace Garbenix
 
                 // 다음 문자열이 올바르지 않을 경우 마지막 공백2로 변경
                 if (checkHangul)
-                    korString[length - 1] = ansi.GetBytes(" ")[0];
+                    textBytes[length - 1] = ansi.GetBytes(" ")[0];
 
-                Array.Copy(korString, 0, dest, 0, length);
+                Array.Copy(textBytes, 0, dest, 0, length);
             }
             else
             {
                 // 우측 정렬
                 if (isLeftPad)
-                    Array.Copy(korString, 0, dest, length - korString.Length, korString.Length);
+                    Array.Copy(textBytes, 0, dest, length - textBytes.Length, textBytes.Length);
                 else
-                    Array.Copy(korString, 0, dest, 0, korString.Length);
+                    Array.Copy(textBytes, 0, dest, 0, textBytes.Length);
             }
 
             try
@@ -2007,7 +2007,7 @@ namespace Garbenix
 
 
         /// <summary>
-        /// 입력한 고객에대한 사용 또는 적립가능한 포인트 또는 매출금 반환 (IDP00624-20200731070)
+        /// 입력한 고객에대한 사용 또는 적립가능한 포인트 또는 매출금 반환
         /// </summary>
         /// <param name="_rowv">ccode recvdate usedate</param>
         /// <param name="_type">포인트는 0 매출금은 1</param>

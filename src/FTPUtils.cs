@@ -151,7 +151,7 @@ namespace Garbenix
             FTPRequest.Method = WebRequestMethods.Ftp.ListDirectoryDetails;
 
             FtpWebResponse ftpResponse = null;
-            string cresult = string.Empty;
+            string listing = string.Empty;
             try
             {
                 ftpResponse = FTPRequest.GetResponse() as FtpWebResponse;
@@ -159,7 +159,7 @@ namespace Garbenix
                 if (ftpResponse != null)
                 {
                     StreamReader ftpReader = new StreamReader(ftpResponse.GetResponseStream(), ftpEncoding);
-                    cresult = ftpReader.ReadToEnd();
+                    listing = ftpReader.ReadToEnd();
                 }
             }
             catch
@@ -175,29 +175,29 @@ namespace Garbenix
             }
 
             // Splits on "\r\n" (the FTP line end) or a bare "\n", whatever the local NewLine is.
-            string[] tmp = cresult.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
-            string strUTF = string.Empty;
+            string[] tmp = listing.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            string listedName = string.Empty;
             foreach (string str in tmp)
             {
-                string[] pallstr = str.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                string[] tokens = str.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
                 // Lines starting with 'd' are directories in a Unix-style detail listing. A
                 // listing format without that leading character isn't filtered here.
-                if (pallstr[0][0] != 'd')
+                if (tokens[0][0] != 'd')
                 {
-                    strUTF = "";
+                    listedName = "";
 
-                    for (int i = 0; i < pallstr.Length; i++)
+                    for (int i = 0; i < tokens.Length; i++)
                     {
                         // Takes the tokens from the first one containing "Recording" as the name.
                         // Spaces were removed by the split, so the target name has its spaces
                         // stripped before the compare. Example: "Recording 01.mp4" matches "Recording01.mp4".
-                        if (pallstr[i].Contains("Recording"))
+                        if (tokens[i].Contains("Recording"))
                         {
-                            strUTF += string.Concat(pallstr.Skip(i));
+                            listedName += string.Concat(tokens.Skip(i));
                             break;
                         }
                     }
-                    if (strUTF == fileName.Replace(" ", ""))
+                    if (listedName == fileName.Replace(" ", ""))
                     {
                         isExsit = true;
                         break;
@@ -244,19 +244,19 @@ namespace Garbenix
             string uri = "ftp://" + ftpServerIP + ":" + ftpPort + "/" + folder + "/" + fileInf.Name;
 
             FtpWebRequest reqFTP;
-            Uri tt;
+            Uri requestUri;
 
             if (sNewFileName == "")
             {
-                tt = new Uri(uri);
+                requestUri = new Uri(uri);
             }
             else
             {
-                tt = new Uri("ftp://" + ftpServerIP + ":" + ftpPort + "/" + folder + "/" + sNewFileName);
+                requestUri = new Uri("ftp://" + ftpServerIP + ":" + ftpPort + "/" + folder + "/" + sNewFileName);
             }
 
             // FTP 서버로 업로드할 파일의 경로를 지정한다. 
-            reqFTP = (FtpWebRequest)FtpWebRequest.Create(tt);
+            reqFTP = (FtpWebRequest)FtpWebRequest.Create(requestUri);
 
             // 접속할 FTP 서버의 계정아이디와 비밀번호 설정
             reqFTP.Credentials = new NetworkCredential(ftpUserID, ftpPassword);
@@ -288,7 +288,7 @@ namespace Garbenix
                 if (ftpDNTotalSizeEvt != null) ftpDNTotalSizeEvt(totalSize);
                 int bufferSize;
 
-                int inxx = 0;
+                int chunkCount = 0;
                 while ((bufferSize = fs.Read(buffer, 0, buffer.Length)) != 0)
                 {
                     rs.Write(buffer, 0, bufferSize);
@@ -298,13 +298,13 @@ namespace Garbenix
                         // Progress fires once per 302 chunks of 1 KB and reports a fixed 300. The
                         // tail after the last multiple is never reported, so the receiver should
                         // treat the finish event as completion.
-                        if (inxx > 300)
+                        if (chunkCount > 300)
                         {
                             ftpDNRcvSizeEvt(300);
-                            inxx = 0;
+                            chunkCount = 0;
                         }
                     }
-                    inxx++;
+                    chunkCount++;
                 }
                 rs.Close();
                 fs.Close();
@@ -372,8 +372,8 @@ namespace Garbenix
 
                 FtpWebRequest reqFTP;
 
-                Uri tt = new Uri("ftp://" + ftpServerIP + ":" + ftpPort + "/" + fileName);
-                reqFTP = (FtpWebRequest)FtpWebRequest.Create(tt);
+                Uri requestUri = new Uri(uri);
+                reqFTP = (FtpWebRequest)FtpWebRequest.Create(requestUri);
                 reqFTP.Credentials = new NetworkCredential(ftpUserID, ftpPassword);
 
                 reqFTP.KeepAlive = false;
@@ -461,7 +461,6 @@ namespace Garbenix
         /// <returns></returns>
         public string[] GetFileList(string subFolder, ref bool bResult)
         {
-            string[] downloadFiles;
             System.Text.StringBuilder result = new System.Text.StringBuilder();
             try
             {
@@ -502,8 +501,7 @@ namespace Garbenix
             }
             catch
             {
-                downloadFiles = null;
-                return downloadFiles;
+                return null;
             }
         }
 
@@ -571,7 +569,7 @@ namespace Garbenix
                 readCount = _Stream.Read(buffer, 0, bufferSize);
 
                 // 300개의 파일, 파일용량 다운로드 중 목록프로그레스바 100%오류가 나고 프로그레스바가 작동하지 않는 문제가 발생하여 진행률 표시를 300개까지만함
-                int inxx = 0;
+                int chunkCount = 0;
                 while (readCount > 0)
                 {
                     _FileStream.Write(buffer, 0, readCount);
@@ -579,13 +577,13 @@ namespace Garbenix
 
                     if (ftpDNRcvSizeEvt != null)
                     {
-                        if (inxx > 300)
+                        if (chunkCount > 300)
                         {
                             ftpDNRcvSizeEvt(300);
-                            inxx = 0;
+                            chunkCount = 0;
                         }
                     }
-                    inxx++;
+                    chunkCount++;
                 }
 
                 _Stream.Close();

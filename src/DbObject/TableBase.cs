@@ -487,12 +487,12 @@ namespace Garbenix.DbObject
             // Numeric and boolean columns start at 0 and strings at empty, so grid editors and
             // comparisons never see DBNull in ordinary fields. Columns of other types, such as
             // DateTime, stay DBNull.
-            Type[] tSignedInt = { typeof(Int64), typeof(Int32), typeof(Int16), typeof(SByte), typeof(Boolean),typeof(double), typeof(byte) };
+            Type[] tZeroDefault = { typeof(Int64), typeof(Int32), typeof(Int16), typeof(SByte), typeof(Boolean),typeof(double), typeof(byte) };
             Type tString = typeof(string);
 
             foreach (DataColumn dc in _dtTable.Columns)
             {
-                if (tSignedInt.Contains(dc.DataType))
+                if (tZeroDefault.Contains(dc.DataType))
                 {
                     nr[dc.ColumnName] = 0;
                 }
@@ -540,12 +540,12 @@ namespace Garbenix.DbObject
         {
             DataRow nr = _dtTable.NewRow();
 
-            Type[] tSignedInt = { typeof(Int64), typeof(Int32), typeof(Int16), typeof(SByte), typeof(Boolean), typeof(double), typeof(byte) };
+            Type[] tZeroDefault = { typeof(Int64), typeof(Int32), typeof(Int16), typeof(SByte), typeof(Boolean), typeof(double), typeof(byte) };
             Type tString = typeof(string);
 
             foreach (DataColumn dc in _dtTable.Columns)
             {
-                if (tSignedInt.Contains(dc.DataType))
+                if (tZeroDefault.Contains(dc.DataType))
                 {
                     nr[dc.ColumnName] = 0;
                 }
@@ -1681,7 +1681,7 @@ namespace Garbenix.DbObject
             int cntempty = _dtTable.Select(KeyField + " < 0").Length;
             if (cntempty == 0) return 0;
 
-            int dr = 0;
+            int removedCount = 0;
             foreach (DataRowView drvDet in _dataGrid.SelectedItems)
             {
                 // This reads KeyField, the first key, while the other empty-row helpers use
@@ -1690,12 +1690,12 @@ namespace Garbenix.DbObject
                 if (keyField1 < 0) //삽입 추가한 행인 경우
                 {
                     DataRowDelete(_dtTable, keyField1);
-                    dr++;
+                    removedCount++;
                     //삭제 완료시 강제 탈출, 목록 그리드의 SelectedItems 목록이 변경됨에 따라 특별 break 조건 처리 함
-                    if (dr >= cntempty) return dr;
+                    if (removedCount >= cntempty) return removedCount;
                 }
             }
-            return dr;
+            return removedCount;
         }
 
         /// <summary>
@@ -1722,19 +1722,19 @@ namespace Garbenix.DbObject
             int cntempty = _dtTable.Select(KeyField + " < 0").Length;
             if (cntempty == 0) return 0;
 
-            int dr = 0;
+            int unselectedCount = 0;
             foreach (var id in _dataGrid.GetSelectedRowHandles())
             {
                 int keyField1 = (int)_dataGrid.GetCellValue(id, KeyField);
                 if (keyField1 < 0) //삽입 추가한 행인 경우
                 {
                     _dataGrid.UnselectItem(id);
-                    dr++;
+                    unselectedCount++;
                     //삭제 완료시 강제 탈출, 목록 그리드의 SelectedItems 목록이 변경됨에 따라 특별 break 조건 처리 함
-                    if (dr >= cntempty) return dr;
+                    if (unselectedCount >= cntempty) return unselectedCount;
                 }
             }
-            return dr;
+            return unselectedCount;
         }
 
 
@@ -1774,8 +1774,8 @@ namespace Garbenix.DbObject
             // The in-memory copy gets the same shift and is accepted, so the rows stay Unchanged
             // and match the database without being saved again. This filter is not scoped by
             // KeyField, so the table is expected to hold only one master's rows.
-            DataRow[] smallrows = _insertRow.Table.Select(filter, sort);
-            foreach (DataRow drTR2 in smallrows)
+            DataRow[] shiftedRows = _insertRow.Table.Select(filter, sort);
+            foreach (DataRow drTR2 in shiftedRows)
             {
                 drTR2[KeyField2] = (int)drTR2[KeyField2] + _increase;
                 drTR2.AcceptChanges();
@@ -1811,8 +1811,8 @@ namespace Garbenix.DbObject
             // DML이 성공하면 _dtTable에 직접 반영함
             string filter = string.Format("{0}>={1}", KeyField3, _insertSeq);
             string sort = string.Format("{0} DESC", KeyField3);
-            DataRow[] smallrows = _insertRow.Table.Select(filter, sort);
-            foreach (DataRow drTR2 in smallrows)
+            DataRow[] shiftedRows = _insertRow.Table.Select(filter, sort);
+            foreach (DataRow drTR2 in shiftedRows)
             {
                 drTR2[KeyField3] = (int)drTR2[KeyField3] + _increase;
                 drTR2.AcceptChanges();
@@ -1897,8 +1897,8 @@ namespace Garbenix.DbObject
             // does not take part in the ordering.
             for (int i = 0; i < _dtTable.Rows.Count - 1; i++) //마지막 행 제외
             {
-                int rth = _dataGrid.GetListIndexByRowHandle(i);
-                nKeyValue = (int)_dtTable.Rows[rth][dParentKey];
+                int listIndex = _dataGrid.GetListIndexByRowHandle(i);
+                nKeyValue = (int)_dtTable.Rows[listIndex][dParentKey];
                 if (nLastKeyValue != -1 && nLastKeyValue > nKeyValue)
                 {
                     MsgBox.ShowInformation(Resources.Str03979, "");

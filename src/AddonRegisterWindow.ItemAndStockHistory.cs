@@ -7,7 +7,7 @@ using System.Windows.Controls;
 namespace Garbenix
 {
     /// <summary>
-    /// AddonRegister.xaml의 상호 작용 논리
+    /// AddonRegisterWindow.xaml의 상호 작용 논리
     /// </summary>
     public partial class AddonRegisterWindow : Window
     {

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using static Garbenix.GVar;
-using ListFlowDocument = System.Windows.Documents.List;
 
 namespace Garbenix
 {

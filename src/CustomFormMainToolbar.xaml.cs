@@ -487,12 +487,12 @@ namespace Garbenix
             // Index 0 cannot move up, and -1 means nothing is selected.
             if(selectMenuIndex > 0)
             {
-                object chan = List2.Items[selectMenuIndex];
+                object movedItem = List2.Items[selectMenuIndex];
 
                 // The item is removed and re-inserted at the new index. Selection is restored
                 // afterwards because the removal clears it.
                 List2.Items.RemoveAt(selectMenuIndex);
-                List2.Items.Insert(selectMenuIndex - 1, chan);
+                List2.Items.Insert(selectMenuIndex - 1, movedItem);
 
                 List2.SelectedIndex = selectMenuIndex - 1;
                 List2.Items.MoveCurrentTo(List2.SelectedItem);
@@ -507,10 +507,10 @@ namespace Garbenix
 
             if (selectMenuIndex >= 0 && (selectMenuIndex + 1) < List2.Items.Count)
             {
-                object chan = List2.Items[selectMenuIndex];
+                object movedItem = List2.Items[selectMenuIndex];
 
                 List2.Items.RemoveAt(selectMenuIndex);
-                List2.Items.Insert(selectMenuIndex + 1, chan);
+                List2.Items.Insert(selectMenuIndex + 1, movedItem);
 
                 List2.SelectedIndex = selectMenuIndex + 1;
                 List2.Items.MoveCurrentTo(List2.SelectedItem);

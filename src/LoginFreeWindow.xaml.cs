@@ -99,7 +99,7 @@ namespace Garbenix
 
         private void lstUserID_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            var item = ItemsControl.ContainerFromElement((ListBox)lstUserID, e.OriginalSource as DependencyObject) as ListBoxItem;
+            var item = ItemsControl.ContainerFromElement(lstUserID, e.OriginalSource as DependencyObject) as ListBoxItem;
             if (item != null)
             {
                 DataRowView row = item.DataContext as DataRowView;

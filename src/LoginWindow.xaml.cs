@@ -603,7 +603,7 @@ namespace Garbenix
 			ChangeCultureReLoad(cb.SelectedValue.ToString());
         }
 
-        #region ssnppy
+        #region OfflineMode
 
         private void visibleSetOfOfflineMode()
         {

@@ -499,7 +499,7 @@ namespace Garbenix.BaseClasses
             sql += " LEFT JOIN multi_price_name AS b ON a.biztype = b.biztype AND a.seq = b.seq";
             sql += " WHERE";
             sql += " a.ocode = " + GVar.LoginUser.OfficeCode.ToString();
-            if (_BizMode == 2)
+            if (_BizMode == (int)BizMode.MAKER)
             {
                 sql += " AND a.biztype = 1";
             }

@@ -230,7 +230,7 @@ namespace Garbenix.BaseClasses
 
 			if (iLen == -1)
 			{
-				nLen = int.Parse(sTxt.Length.ToString());
+				nLen = sTxt.Length;
 			}
 			else
 			{

@@ -26,19 +26,19 @@ namespace Garbenix.Modules
         }
 
         string sAppNameEx = "FenbeRioPA_setup";
-        var winIMpacking = new MjWpfForms.VersionUpdateWindow(sAppNameEx);
+        var updateWindow = new MjWpfForms.VersionUpdateWindow(sAppNameEx);
 
         if (_owner != null)
         {
-            winIMpacking.Owner = _owner;
+            updateWindow.Owner = _owner;
         }
         else
         {
             // Without an owner, the window is centred on the screen instead.
-            winIMpacking.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            updateWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
         }
 
-        bool? bResult = winIMpacking.ShowDialog();
+        bool? bResult = updateWindow.ShowDialog();
         // Only an explicit true dialog result counts as success; closing the window returns false.
         if (bResult != true) return false;
 

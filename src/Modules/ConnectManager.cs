@@ -35,7 +35,7 @@ namespace Garbenix.Modules
       m_mjConnectExclude = _mjConnectExclude;
       LastInsertedConnectionID = -1;
 
-      // Clean je1 data
+      // Clean old connection data
       DeleteOldConnectionList();
     }
 
@@ -180,7 +180,7 @@ namespace Garbenix.Modules
     /// </summary>
     public int DeleteOldConnectionList()
     {
-      // Clean je1 data
+      // Clean old connection data
       int n = m_db.ExecuteNonQuerySilent("DELETE FROM connection_list WHERE login_dttm < NOW() - INTERVAL 10 DAY");
       return n;
     }

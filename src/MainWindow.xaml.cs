@@ -487,7 +487,6 @@ namespace Garbenix
                     MjLib.MsgBox.ShowInformation(Garbenix.Properties.Resources.Str06628, ""); //배경 변경은 그림 배경이 타일이 아닐때 사용 가능합니다.
                     return;
                 };
-                BrushConverter bc = new BrushConverter();
                 dockPanel.Background = nomalDockPanelColor;
             }
             catch (Exception ex)

@@ -26,16 +26,16 @@ namespace Garbenix
         private System.Text.Encoding ftpEncoding = null;          //ftp서버 인코딩
         private bool usePassive = false;            //True일경우 수동모드
 
-        public FtpUtils(string ip, string id, string pw, string port)
+        public FtpUtils(string ip, string id, string pw, string port, bool passive = true)
         {
             ftpServerIP = ip;
             ftpUserID = id;
             ftpPassword = pw;
             ftpPort = port;
 
-            // Passive mode is fixed on for every FtpWebRequest here; the setting isn't applied to
-            // the FluentFTP upload or to Upload(folder, ...), DeleteFTP and RemoveFile.
-            usePassive = true;
+            // The mode applies to every FtpWebRequest here that sets it; the FluentFTP upload and
+            // Upload(folder, ...), DeleteFTP and RemoveFile stay passive.
+            usePassive = passive;
 
             // 패킹망리더기가 파일목록을 못받아 검색 불가능폴더가 생겼다고하여 파일리스트 euc-kr로 수신하도록 수정함.
             // 패킹리더기최신WINCE버젼 및 웹영상CMS에는 필요함.

@@ -1822,7 +1822,7 @@ namespace Garbenix
                     DataTable dt2 = GVar.Db.GetDataTable(sSql, true, false);
                     // Rows with a month distance of zero or less never pass this check unless they
                     // matched today exactly above.
-                    if(dt2.Rows.Count > 0){
+                    if(dt2 != null && dt2.Rows.Count > 0){
                         foreach (DataRow row in dt2.Rows)
                         {
                             // The date of each cycle-4 row is compared as a short date string
@@ -1877,10 +1877,9 @@ namespace Garbenix
                 GMod.ExceptionCommon(ex);
                 return;
             }
-            // If the first query throws, the method returns earlier, so this point is reached only
-            // after it succeeded. The window is still shown only when its own GetIsNeedShow
-            // agrees.
-            if (dt.Rows.Count > 0)
+            // A failed first query gives no table and nothing is shown. The window is still shown
+            // only when its own GetIsNeedShow agrees.
+            if (dt != null && dt.Rows.Count > 0)
             {
                 var scheduleWindow = new TodaySchedulesWindow();
                 scheduleWindow.m_SchedulesTable = dt;

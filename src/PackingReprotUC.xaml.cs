@@ -74,11 +74,9 @@ namespace Garbenix
 
             DevExpress.Xpf.Core.ThemeManager.SetThemeName(this.dataGrid1, "VS2010");
 
-            // The last two entries both search c.comp_name with LIKE, so the name and alias
-            // options filter the same column.
             m_FindSetupWindow.AddA("c.code1", "거래처코드", FindSetupWindow.OperatorType.EQUAL, true);
             m_FindSetupWindow.AddA("c.comp_name", "거래처명", FindSetupWindow.OperatorType.LIKE, true);
-            m_FindSetupWindow.AddA("c.comp_name", "거래처약칭", FindSetupWindow.OperatorType.LIKE, true);
+            m_FindSetupWindow.AddA("c.comp_alias", "거래처약칭", FindSetupWindow.OperatorType.LIKE, true);
 
             m_FindSetupWindow.LoadRecentSetting();
 

@@ -92,6 +92,8 @@ namespace Garbenix
         Mat frame_open = null;                                                          // OpenCV 프레임 저장용 객체
         VideoCapture capture_open = null;                                               // 카메라 캡처 프레임
         VideoWriter videoWriter_open = null;                                            // OpenCV 녹화 객체
+        Task m_PreviewTask = null;                                                      // OpenCV 미리보기 루프
+        private readonly object _writerLock = new object();                             // 녹화 객체 쓰기/닫기 동기화
 
         bool m_bDealNumUseYn = false;                                                   // 건별주문제 사용여부
 
@@ -392,6 +394,9 @@ namespace Garbenix
             {
                 // OpenCV 방식
                 m_bIsPreviewing = false;
+                // The loop does not wait on this thread, so it can be waited for before its
+                // capture is disposed.
+                if (m_PreviewTask != null) Task.WaitAny(m_PreviewTask);
                 if (capture_open != null)
                 {
                     capture_open.Dispose();
@@ -520,6 +525,7 @@ namespace Garbenix
             g.DrawString("송장번호 : " + m_Invoiceno, font, brush, new System.Drawing.PointF(10, 45));
 
             g.DrawString(m_sProdNameScan, font, brush, new System.Drawing.PointF(10, 80));
+            g.Dispose(); font.Dispose(); brush.Dispose();
 
             return frame;
         }
@@ -535,6 +541,7 @@ namespace Garbenix
                 if (eventArgs.Frame != null)
                 {
                     // 녹화
+                    lock (_writerLock)
                     if (videoWriter != null && videoWriter.IsOpen)
                     {
                         // While filming is paused, frames are still shown on screen but are not
@@ -559,14 +566,16 @@ namespace Garbenix
                     // UI 프레임 표시
                     if (_videoSource != null && _videoSource.IsRunning)
                     {
-                        // NewFrame is raised on the AForge capture thread, so the preview image
-                        // has to be set through the dispatcher.
-                        Dispatcher.Invoke(new Action(() =>
+                        // NewFrame is raised on the AForge capture thread. The image is made and
+                        // frozen here and set through the dispatcher without waiting, because
+                        // VideoSourceStop waits for this thread on the UI thread.
+                        // Round trip through a BMP stream with OnLoad caching so the
+                        // BitmapImage holds its own copy of the pixels before the stream is
+                        // disposed.
+                        BitmapSource bitmapSource = BitmapToImageSource(eventArgs.Frame);
+                        bitmapSource.Freeze();
+                        Dispatcher.BeginInvoke(new Action(() =>
                         {
-                            // Round trip through a BMP stream with OnLoad caching so the
-                            // BitmapImage holds its own copy of the pixels before the stream is
-                            // disposed.
-                            BitmapSource bitmapSource = BitmapToImageSource(eventArgs.Frame);
                             previewImage.Source = bitmapSource;
                         }));
                     }
@@ -644,7 +653,7 @@ namespace Garbenix
         {
             try
             {
-                await Task.Run(() =>
+                await (m_PreviewTask = Task.Run(() =>
                 {
                     // Runs on a thread-pool thread until m_bIsPreviewing is cleared; frame_open is
                     // reused for every frame, so it is created once in InitializeCamera_Open.
@@ -656,16 +665,21 @@ namespace Garbenix
                         
                         if (!frame_open.Empty())
                         {
-                            // Invoke, not BeginInvoke, so the frame is converted before the next
-                            // Retrieve overwrites frame_open.
-                            Application.Current.Dispatcher.Invoke(() =>
+                            // The frame is converted here, before the next Retrieve overwrites
+                            // frame_open, and set without waiting, so VideoSourceStop can wait
+                            // for this loop on the UI thread.
+                            // Mat 자료형을 Bitmap 자료형으로 변환하여 프레임 표시
+                            Bitmap image = MatToBitmap(frame_open);
+                            BitmapSource bitmapSource = BitmapToBitmapSource(image);
+                            image.Dispose();
+                            bitmapSource.Freeze();
+                            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                             {
-                                // Mat 자료형을 Bitmap 자료형으로 변환하여 프레임 표시
-                                Bitmap image = MatToBitmap(frame_open);
-                                previewImage.Source = BitmapToBitmapSource(image);
-                            });
+                                previewImage.Source = bitmapSource;
+                            }));
 
                             // 녹화
+                            lock (_writerLock)
                             if (m_bFilmStopYn == false)
                             {
                                 if (videoWriter_open != null)
@@ -676,6 +690,7 @@ namespace Garbenix
 
                             // As with AForge, the writer is released by the capture loop once
                             // m_bVideoProgressYn goes false, and only while frames keep coming.
+                            lock (_writerLock)
                             if (m_bVideoProgressYn == false)
                             {
                                 if (videoWriter_open != null)
@@ -688,7 +703,7 @@ namespace Garbenix
 
                         }
                     }
-                });
+                }));
             }
             catch (Exception ex)
             {
@@ -2850,7 +2865,8 @@ namespace Garbenix
             {
 
                 // The writer has to be closed before the file can be deleted; the capture loop may
-                // otherwise still hold it open.
+                // otherwise still hold it open. The lock waits out a frame being written.
+                lock (_writerLock)
                 if (m_iFrameVideoType == 0)
                 {
                     if (videoWriter != null)

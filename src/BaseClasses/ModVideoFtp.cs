@@ -58,7 +58,7 @@ namespace Garbenix.BaseClasses
 				m_sFtpRemot = "";
 			}
 
-            m_UtilFtp = new FtpUtils(m_sFtpServerIP, m_sFtpUserID, m_sFtpPassword, m_sFtpPort);
+            m_UtilFtp = new FtpUtils(m_sFtpServerIP, m_sFtpUserID, m_sFtpPassword, m_sFtpPort, _bPassive);
 
             m_bConnection = m_UtilFtp.GetRequest_NoService(m_sFtpRemot, ref sMsg);
 
@@ -106,7 +106,7 @@ namespace Garbenix.BaseClasses
 					m_sFtpRemot = "";
 				}
 
-				m_UtilFtp = new FtpUtils(m_sFtpServerIP, m_sFtpUserID, m_sFtpPassword, m_sFtpPort);
+				m_UtilFtp = new FtpUtils(m_sFtpServerIP, m_sFtpUserID, m_sFtpPassword, m_sFtpPort, _bPassive);
 
                 m_bConnection = m_UtilFtp.GetRequest_NoService(m_sFtpRemot, ref sMsg);
                 if (m_bConnection == false)
